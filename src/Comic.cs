@@ -1,0 +1,231 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace ComicReader {
+	public abstract class Comic {
+		public static Comic Current;
+
+		private static IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(
+						Type.GetTypeFromCLSID(new Guid(0x327ABDA8, 0x072B, 0x11D3,
+								0x9D, 0x7B, 0x00, 0x00, 0xF8, 0x1E, 0xF3, 0x2E)));
+
+		private List<string> pages = new List<string>();
+
+		private Object mutex = new Object();
+
+		private int preloadedPage = -1;
+		private string preloadedFile = null;
+
+		/// <summary>
+		/// Natural sort: runs of digits compare by numeric value, so "page2" comes before "page10";
+		/// other runs compare as text. A non-string argument makes the two compare equal.
+		/// </summary>
+		public static int CompareFileNames (Object x, Object y) {
+			string p, q;
+			p = x as string;
+			if (p == null) {
+				return 0;
+			}
+			q = y as string;
+			if (q == null) {
+				return 0;
+			}
+			int s = 0, ss = 0; // size of strings
+			int i = 0, j = 0;
+			s = p.Length;
+			ss = q.Length;
+			int compare = 0;
+			while (i < s && j < ss) {
+				char a, b;
+				char[] AA = new char[s];
+				int z = 0;
+				char[] BB = new char[ss];
+				int zz = 0;
+				a = p[i];
+				b = q[j];
+				
+				do {
+					AA[z++] = a;
+					i++; if (i >= s) {
+						break;
+					}
+					a = p[i];
+				} while (Char.IsDigit(a) == Char.IsDigit(AA[0]));
+				
+				do {
+					BB[zz++] = b;
+					j++; if (j >= ss) {
+						break;
+					}
+					b = q[j];
+				} while (Char.IsDigit(b) == Char.IsDigit(BB[0]));
+				
+				string aa = new string(AA);
+				string bb = new string(BB);
+				if (Char.IsDigit(AA[0]) && Char.IsDigit(BB[0])) {
+					int aaa, bbb;
+					// int.Parse throws OverflowException for a digit run too long for an int.
+					aaa = int.Parse(aa);
+					bbb = int.Parse(bb);
+					compare = aaa.CompareTo(bbb);
+				} else {
+					compare = aa.CompareTo(bb);
+				}
+				if (compare != 0) {
+					return compare;
+				}
+			}
+			// When every run matched, the shorter name sorts first.
+			return s-ss; // Longer files later
+		}
+
+		public ComicImage CurrentImage { get; set; }
+
+		public abstract string ComicName { get; }
+
+		public static bool isImageFile(string name) {
+			name = name.ToLower();
+			if (name.EndsWith(".png")|| name.EndsWith(".jpg")	||
+				name.EndsWith(".jpeg")	||
+				name.EndsWith(".bmp")	||
+				name.EndsWith(".gif")	||
+				name.EndsWith(".tiff")	|| 
+				name.EndsWith(".tif")) {
+				return true;
+			}
+			return false;
+		}
+
+		public List<string> Pages {
+			get {
+				return pages;
+			}
+		}
+		public int PageCount {
+			get {
+				return Pages.Count;
+			}
+		}
+
+		public void PreviousPage() {
+			GotoPage(PageNumber-1);
+		}
+		public bool NextPage() {
+			if (PageNumber + 1 > PageCount) {
+				return false;
+			}
+			GotoPage(PageNumber + 1);
+			return true;
+		}
+
+		//preloads the next page
+		public void PreloadNextPage() {
+			System.Threading.ThreadPool.QueueUserWorkItem(preloadNextPage);
+		}
+		private void preloadNextPage(Object NULL) {
+			lock(mutex) {
+				try {
+					// PageNumber is 1-based, so PageNumber % PageCount is the zero-based index of
+					// the next page, wrapping to 0 after the last one.
+					preloadedPage = PageNumber % PageCount;
+					preloadedFile = loadPage(preloadedPage);
+				}
+				//eg, if the page is deleted (in the case of rar archives)
+				//it will be recreated from the archive anyway, normally, this
+				//shouldn't happen, but, it's here so the program doesn't crash
+				catch(IOException) {
+					preloadedFile = null;
+					preloadedPage = -1;
+				}
+			}
+		}
+		//if a preloaded page is ready, then return it, otherwise, load it and return it
+		public void GotoPage(int page) {
+			// Empty lock only waits for a running preload to finish before the preloaded fields
+			// are read.
+			lock (mutex) { };
+			// Page numbers are 1-based; adding PageCount - 1 and taking the modulo wraps both
+			// ways, e.g. with 10 pages, page 0 becomes index 9 and page 11 becomes index 0.
+			PageNumber = page + PageCount - 1;
+			ComicImage image = null;
+			PageNumber %= PageCount;
+			// Only one decoded page is kept alive; the previous one is disposed before the next is
+			// loaded.
+			if(ComicImage.LastInstance != null) {
+				ComicImage.LastInstance.Dispose();
+				ComicImage.LastInstance = null;
+			}
+			string tempfile = preloadedFile;
+			if(tempfile == null || preloadedPage != PageNumber) {
+				tempfile = loadPage(PageNumber);
+			}
+			preloadedFile = null;
+			preloadedPage = -1;
+			try {
+				image = loadFile(tempfile);
+			}
+			catch(COMException) {
+			}
+			catch(ArgumentException) {//requires drawing to unallocated memory. This is important to catch at this point
+			}
+			// Back to 1-based numbering. CurrentImage stays null if the file could not be decoded.
+			PageNumber += 1;
+			CurrentImage = image;
+		}
+		public int PageNumber { get; set; }
+
+		protected abstract string loadPage(int page);
+
+		private ComicImage loadFile(string file) {
+			ComicImage image = new ComicImage();
+			int time = Environment.TickCount;
+			IImage i = null;
+			IBitmapImage b = null;
+			// Set before decoding so GotoPage can dispose this image even if loading fails
+			// partway.
+			ComicImage.LastInstance = image;
+			try {
+				factory.CreateImageFromFile(file, out i);
+				ImageInfo info;
+				i.GetImageInfo(out info);
+				image.Width = (int)info.Width;
+				image.Height = (int)info.Height;
+				double width = info.Width, height = info.Height;
+				
+				// Fits the image within 1500 by 1500 while keeping its aspect ratio, e.g.
+				// 3000x2000 becomes 1500x1000.
+				if (width > 1500.0) {
+					height = 1500.0 * height / width;
+					width = 1500.0;
+				}
+				if (height > 1500.0) {
+					width = 1500.0 * width / height;
+					height = 1500.0;
+				}
+				factory.CreateBitmapFromImage(i, (uint)width, (uint)height, PixelFormatID.PixelFormat16bppRGB565, InterpolationHint.InterpolationHintBilinear, out b);
+
+				image.Bitmap = ImageDisplay.IBitmapImageToBitmap(b);
+
+				image.Width = (int)width; image.Height = (int)height;
+			}
+			finally {
+				//per documentation, doing this explicitly may be helpful
+				//if they are not getting released
+				//e.g., if you don't delete all of the files you read into
+				//from RAR archives (each image is a temp file), it will fill up
+				//memory, eventually causing a crash
+				Marshal.ReleaseComObject(i);
+				Marshal.ReleaseComObject(b);
+			}
+
+			i = null;
+
+			image.IImage = i;
+
+			Console.WriteLine("Read image in {0}ms", Environment.TickCount - time);
+			return image;
+		}
+	}
+}

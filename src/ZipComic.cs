@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Core;
+
+namespace ComicReader {
+	public class ZipComic : Comic {
+		private static IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(
+						Type.GetTypeFromCLSID(new Guid(0x327ABDA8, 0x072B, 0x11D3,
+								0x9D, 0x7B, 0x00, 0x00, 0xF8, 0x1E, 0xF3, 0x2E)));
+		
+		private string zipfile;
+		public override string ComicName {
+			get {
+				return Path.GetFileNameWithoutExtension(zipfile);
+			}
+		}
+
+		Dictionary<string, ZipEntry> files = new Dictionary<string, ZipEntry>();
+
+		public ZipComic(string filename) {
+			zipfile = filename;
+			
+			int timer = Environment.TickCount;
+			// Collects entries in one forward pass. Pages are keyed by file name only, so entries
+			// with the same name in different folders collapse into a single key while each is
+			// still added to Pages.
+			ZipInputStream zipIS = new ZipInputStream(File.OpenRead(filename));
+			ZipEntry file;
+			while ((file = zipIS.GetNextEntry()) != null) {
+				if (file.IsFile && Comic.isImageFile(file.Name)) {
+					string newName = Path.GetFileName(file.Name);
+					Pages.Add(newName);
+					files[newName] = file;
+				}
+			}
+			zipIS.Close();
+			Pages.Sort(Comic.CompareFileNames);
+			Console.WriteLine("Zip File searched in {0}ms", Environment.TickCount - timer);
+		}
+		protected override string loadPage(int page) {
+			int temp = Environment.TickCount;
+			// Reopens the archive for every page. The output always goes to the same temp file, so
+			// each load overwrites the previous page.
+			using (ZipFile zip = new ZipFile(zipfile)) {
+				ZipEntry file = files[Pages[page]];
+
+				temp = Environment.TickCount;
+				string tempFile = Path.Combine(Settings.TempDirectory, "tempzip.bmp");
+				using (Stream source = zip.GetInputStream(file))
+				using (Stream dest = File.Open(tempFile, FileMode.Create)) {
+
+					Console.WriteLine("Obtained Stream in {0}ms", Environment.TickCount - temp);
+					
+					// Copies in 16 KB chunks until Read returns 0 at the end of the entry.
+					int bytesRead = 16384;
+					byte[] buffer = new byte[bytesRead];
+					while (true) {
+						bytesRead = source.Read(buffer, 0, buffer.Length);
+						if (bytesRead <= 0) {
+							break;
+						}
+						dest.Write(buffer, 0, bytesRead);
+					}
+					dest.Close();
+				}
+				Console.WriteLine("Decompressed in {0}ms", Environment.TickCount - temp);
+				return tempFile;
+			}
+		}
+	}
+}
