@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace ComicReader
 {
     /// <summary>
-    /// Holds a copy of a bitmap's pixels as 16-bit RGB565: two bytes per pixel, with rows Stride
+    /// Holds a copy of a bitmap's pixels as 32-bit RGB: four bytes per pixel, with rows Stride
     /// bytes apart.
     /// </summary>
     public class ByteImage
@@ -33,16 +33,16 @@ namespace ComicReader
             {
                 _data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height),
                                         ImageLockMode.ReadWrite,
-                                        PixelFormat.Format16bppRgb565);
+                                        PixelFormat.Format32bppRgb);
             }
             else
             {
                 _data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height),
                                         ImageLockMode.ReadOnly,
-                                        PixelFormat.Format16bppRgb565);
+                                        PixelFormat.Format32bppRgb);
             }
             
-            // Rows may be padded, so the buffer is sized by Stride rather than Width*2.
+            // Rows may be padded, so the buffer is sized by Stride rather than Width*4.
             _pixels = new byte[_data.Height * _data.Stride];
             Marshal.Copy(_data.Scan0, _pixels, 0, _pixels.Length);
             _stride = _data.Stride;
@@ -74,20 +74,15 @@ namespace ComicReader
 
         public byte getGreyPixel(int x, int y)
         {
-            // Example: stride 480, x=3, y=2 gives byte 966.
-            int startByte = _stride * y + x*2;
+            // Example: stride 1920, x=3, y=2 gives byte 3852.
+            int startByte = _stride * y + x*4;
 
-            byte b0 = _pixels[startByte];
-            byte b1 = _pixels[startByte+1];
+            // Blue, green and red come first in the buffer; each keeps its top 5 bits.
+            int pix1 = _pixels[startByte+2] >> 3;
+            int pix2 = _pixels[startByte+1] >> 3;
+            int pix3 = _pixels[startByte] >> 3;
 
-            // The low byte comes first in the buffer.
-            int pix = (b1 << 8) | b0;
-            int pix1 = pix >> 11;
-            int pix2 = (pix >> 5) & 0x3F;
-            pix2 >>= 1;     // Since green is worth 64 steps over 32, "fix" it
-            int pix3 = pix & 0x1F;
-
-            // All three channels are now 0..31, so the result is 0..31, not 0..255. 0xFFFF gives
+            // All three channels are now 0..31, so the result is 0..31, not 0..255. White gives
             // 31.
             return (byte)((pix1 + pix2 + pix3) / 3);
             

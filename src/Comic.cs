@@ -7,9 +7,7 @@ namespace ComicReader {
 	public abstract class Comic {
 		public static Comic Current;
 
-		private static IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(
-						Type.GetTypeFromCLSID(new Guid(0x327ABDA8, 0x072B, 0x11D3,
-								0x9D, 0x7B, 0x00, 0x00, 0xF8, 0x1E, 0xF3, 0x2E)));
+		private static IImagingFactory factory = new ImagingFactory();
 
 		private List<string> pages = new List<string>();
 
@@ -204,7 +202,7 @@ namespace ComicReader {
 					width = 1500.0 * width / height;
 					height = 1500.0;
 				}
-				factory.CreateBitmapFromImage(i, (uint)width, (uint)height, PixelFormatID.PixelFormat16bppRGB565, InterpolationHint.InterpolationHintBilinear, out b);
+				factory.CreateBitmapFromImage(i, (uint)width, (uint)height, PixelFormatID.PixelFormat32bppRGB, InterpolationHint.InterpolationHintBilinear, out b);
 
 				image.Bitmap = ImageDisplay.IBitmapImageToBitmap(b);
 
@@ -216,8 +214,8 @@ namespace ComicReader {
 				//e.g., if you don't delete all of the files you read into
 				//from RAR archives (each image is a temp file), it will fill up
 				//memory, eventually causing a crash
-				Marshal.ReleaseComObject(i);
-				Marshal.ReleaseComObject(b);
+				ImagingFactory.Release(i);
+				ImagingFactory.Release(b);
 			}
 
 			i = null;

@@ -26,12 +26,12 @@ namespace ComicReader
         {
             if (IImage != null) 
             {
-                Marshal.ReleaseComObject(IImage);
+                ImagingFactory.Release(IImage);
                 IImage = null;
             }
             if (IBitmapImage != null) 
             {
-                Marshal.ReleaseComObject(IBitmapImage);
+                ImagingFactory.Release(IBitmapImage);
                 IBitmapImage = null;
             }
             if (Bitmap != null) 

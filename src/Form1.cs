@@ -69,6 +69,8 @@ namespace ComicReader
             initRecentMenuItems();
             state = new Microsoft.WindowsMobile.Status.SystemState(Microsoft.WindowsMobile.Status.SystemProperty.PhoneIncomingCallerNumber);
             state.Changed += new Microsoft.WindowsMobile.Status.ChangeEventHandler(state_Changed);
+            // Without a window manager that reports the active window, Activated never comes.
+            this.Shown += new EventHandler(Form1_Activated);
         }
 
         void state_Changed(object sender, Microsoft.WindowsMobile.Status.ChangeEventArgs args)
@@ -304,7 +306,7 @@ namespace ComicReader
             if (possibleFiles != null)
             {
                 // Determine the index of the current comic and load the next comic (if there is one)
-                int pos = possibleFiles.IndexOf(Settings.ComicFile);
+                int pos = possibleFiles.IndexOf(Settings.CurrentFile);
                 // Only moves forward when the current file is found and is not the last; sorting
                 // with Comic.CompareFileNames sets the order.
                 if (pos != -1 && pos < possibleFiles.Count - 1)
@@ -325,10 +327,10 @@ namespace ComicReader
 
         private List<string> getPossibleFiles()
         {
-            if (Settings.ComicFile == null)
+            if (Settings.CurrentFile == null)
                 return null;
             List<string> files = new List<string>();
-            string dir = Path.GetDirectoryName(Settings.ComicFile);
+            string dir = Path.GetDirectoryName(Settings.CurrentFile);
             if (!Directory.Exists(dir))
                 return null;
             // Folder comics step through sibling folders, while archive comics step through
@@ -359,7 +361,7 @@ namespace ComicReader
             if (possibleFiles != null)
             {
                 // Determine the index of the current comic and load the previous comic (if there is one)
-                int pos = possibleFiles.IndexOf(Settings.ComicFile);
+                int pos = possibleFiles.IndexOf(Settings.CurrentFile);
                 if (pos > 0)
                 {
                     if (Settings.LoadPrompt)
@@ -517,7 +519,7 @@ namespace ComicReader
             lnkHome.Visible = false;
             // ComicFile is set only after the comic has opened, so a failed load leaves the
             // previous file as the current one.
-            Settings.ComicFile = filename;
+            Settings.CurrentFile = filename;
             loadPage();
             initRecentMenuItems();
             initBookmarks();
@@ -638,7 +640,7 @@ namespace ComicReader
 
         private void loadPage()
         {
-            Settings.PageNumber = comic.PageNumber;
+            Settings.CurrentPage = comic.PageNumber;
             this.Text = string.Format("{0}/{1} {2}", comic.PageNumber, comic.PageCount, comic.ComicName);
             for (int i = 0; i < menuPage.MenuItems.Count; i++)
             {
@@ -679,7 +681,7 @@ namespace ComicReader
             }
             // Each page change records the file and page in the recent list, and refreshes the
             // current bookmark if auto-update is on.
-            Settings.AddRecentFile(Settings.ComicFile, comic.PageNumber);
+            Settings.AddRecentFile(Settings.CurrentFile, comic.PageNumber);
             initRecentMenuItems();
             bookmark();
             displayControls();
@@ -955,7 +957,7 @@ namespace ComicReader
             if (name != "")
             {
                 Settings.CurrentBookmark = name;
-                Settings.AddBookmark(Settings.CurrentBookmark, Settings.ComicFile, Settings.PageNumber);
+                Settings.AddBookmark(Settings.CurrentBookmark, Settings.CurrentFile, Settings.CurrentPage);
                 initBookmarks();
             }
         }
@@ -966,7 +968,7 @@ namespace ComicReader
             // created here.
             if (Settings.CurrentBookmark != null && comic != null && Settings.AutoUpdateBookmarks)
             {
-                Settings.AddBookmark(Settings.CurrentBookmark, Settings.ComicFile, Settings.PageNumber);
+                Settings.AddBookmark(Settings.CurrentBookmark, Settings.CurrentFile, Settings.CurrentPage);
                 initBookmarks();
             }
         }
@@ -1010,9 +1012,9 @@ namespace ComicReader
                     Settings.CurrentBookmark = null;
                     load(_args[0]);
                 }
-                else if (Settings.ComicFile != null)
+                else if (Settings.CurrentFile != null)
                 {
-                    load(Settings.ComicFile, Settings.PageNumber);
+                    load(Settings.CurrentFile, Settings.CurrentPage);
                 }
             }
             catch (Exception ex)

@@ -38,12 +38,12 @@ namespace ComicReader
 		private bool lenseDrag = false;
 		private Point lenseOffset = new Point();
 
-		public static System.Drawing.Imaging.PixelFormat displayFormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb565;//best quality
+		public static System.Drawing.Imaging.PixelFormat displayFormat = System.Drawing.Imaging.PixelFormat.Format32bppRgb;
 		//my constants
-		public static PixelFormatID displayFormatId = PixelFormatID.PixelFormat16bppRGB565;//best quality
+		public static PixelFormatID displayFormatId = PixelFormatID.PixelFormat32bppRGB;
 
 		//factory generation
-		private static IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid(0x327ABDA8, 0x072B, 0x11D3, 0x9D, 0x7B, 0x00, 0x00, 0xF8, 0x1E, 0xF3, 0x2E)));
+		private static IImagingFactory factory = new ImagingFactory();
 
 		//buffers
 		private Bitmap backBuffer = null;
@@ -451,7 +451,7 @@ namespace ComicReader
 
 			original.Sized = IBitmapImageToBitmap(imageLow);
 
-			Marshal.ReleaseComObject(imageLow);
+			ImagingFactory.Release(imageLow);
 
 			// Scale the tracked point back to the new displayed size and move the image so that
 			// point sits under lastMouseLocation again. Example: a point 400 px into a 800 px wide
@@ -900,13 +900,13 @@ namespace ComicReader
                     ((IBasicBitmapOps)sourceTmpImage).Resize((uint)lenseWidth, (uint)lenseHeight, displayFormatId, hint, out imageLow);
 				
 					Bitmap lcd = IBitmapImageToBitmap(imageLow);
-					Marshal.ReleaseComObject(imageLow);
+					ImagingFactory.Release(imageLow);
 
                     tmpImage.Dispose();
 
 					tmpImage = null;
 					imageLow = null;
-					Marshal.ReleaseComObject(sourceTmpImage);
+					ImagingFactory.Release(sourceTmpImage);
 
 					graphics.DrawImage(lcd, mouseX, mouseY);
 			

@@ -15,6 +15,7 @@ namespace ComicReader
             Form1 form1 = new Form1(args);
 
             Application.Run(form1);
+            XmlUtilities.SaveSettings();
         }
     }
 }

@@ -294,6 +294,85 @@ namespace ComicReader
             get { return XmlUtilities.root.Settings.DisplayPageNumer; }
             set { XmlUtilities.root.Settings.DisplayPageNumer = value; }
         }
+        public static bool Fit
+        {
+            get { return XmlUtilities.root.Settings.Fit; }
+            set { XmlUtilities.root.Settings.Fit = value; }
+        }
+        public static double Zoom
+        {
+            get { return XmlUtilities.root.Settings.Zoom; }
+            set { XmlUtilities.root.Settings.Zoom = value; }
+        }
+        public static string LastDirectory
+        {
+            get { return XmlUtilities.root.Settings.LastDirectory; }
+            set { XmlUtilities.root.Settings.LastDirectory = value; }
+        }
+        /// <summary>
+        /// The name of the bookmark being read, null when none.
+        /// </summary>
+        public static string CurrentBookmark
+        {
+            get { return XmlUtilities.root.Settings.CurrentBookmark; }
+            set { XmlUtilities.root.Settings.CurrentBookmark = value; }
+        }
+        /// <summary>
+        /// "path?page" entries, newest first.
+        /// </summary>
+        public static List<string> RecentFiles
+        {
+            get { return XmlUtilities.root.Settings.RecentFiles; }
+        }
+        /// <summary>
+        /// Puts the file first with its page, drops its older entry and keeps at most ten.
+        /// </summary>
+        public static void AddRecentFile(string path, int page)
+        {
+            RecentFiles.RemoveAll(file => file.Split('?')[0] == path);
+            RecentFiles.Insert(0, path + "?" + page);
+            if (RecentFiles.Count > 10)
+            {
+                RecentFiles.RemoveRange(10, RecentFiles.Count - 10);
+            }
+        }
+        /// <summary>
+        /// Stores file and page under the name, replacing a bookmark of the same name.
+        /// </summary>
+        public static void AddBookmark(string name, string file, int page)
+        {
+            XmlUtilities.root.Extra.Add(name, file + "?" + page, BOOKMARK_CATEGORY);
+        }
+        /// <summary>
+        /// The "path?page" stored under the name, or null.
+        /// </summary>
+        public static string GetBookmark(string name)
+        {
+            string item;
+            Bookmark(name, out item);
+            return item;
+        }
+        public static string TempDirectory
+        {
+            get { return XmlUtilities.root.Settings.TempDirectory; }
+            set { XmlUtilities.root.Settings.TempDirectory = value; }
+        }
+        /// <summary>
+        /// How far in pixels a tap may move and still count as a tap.
+        /// </summary>
+        public static int DragRange
+        {
+            get { return XmlUtilities.root.Settings.DragRange; }
+            set { XmlUtilities.root.Settings.DragRange = value; }
+        }
+        /// <summary>
+        /// The layout without on-screen buttons.
+        /// </summary>
+        public static bool Smartphone
+        {
+            get { return XmlUtilities.root.Settings.Smartphone; }
+            set { XmlUtilities.root.Settings.Smartphone = value; }
+        }
         
     }
 }

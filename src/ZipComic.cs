@@ -8,9 +8,7 @@ using ICSharpCode.SharpZipLib.Core;
 
 namespace ComicReader {
 	public class ZipComic : Comic {
-		private static IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(
-						Type.GetTypeFromCLSID(new Guid(0x327ABDA8, 0x072B, 0x11D3,
-								0x9D, 0x7B, 0x00, 0x00, 0xF8, 0x1E, 0xF3, 0x2E)));
+		private static IImagingFactory factory = new ImagingFactory();
 		
 		private string zipfile;
 		public override string ComicName {

@@ -5,7 +5,7 @@ namespace ComicReader
     /// <summary>
     /// Field order must match the native layout; don't reorder.
     /// </summary>
-    public struct BitmapData
+    public struct IBitmapData
     {
         public uint Width;
 
