@@ -63,11 +63,11 @@ namespace ComicReader {
 				string aa = new string(AA);
 				string bb = new string(BB);
 				if (Char.IsDigit(AA[0]) && Char.IsDigit(BB[0])) {
-					int aaa, bbb;
-					// int.Parse throws OverflowException for a digit run too long for an int.
-					aaa = int.Parse(aa);
-					bbb = int.Parse(bb);
-					compare = aaa.CompareTo(bbb);
+					// By value, however long the run: without leading zeros, the longer run is the
+					// larger, and runs of one length compare digit by digit.
+					aa = aa.TrimEnd('\0').TrimStart('0');
+					bb = bb.TrimEnd('\0').TrimStart('0');
+					compare = aa.Length != bb.Length ? aa.Length.CompareTo(bb.Length) : String.CompareOrdinal(aa, bb);
 				} else {
 					compare = aa.CompareTo(bb);
 				}

@@ -41,6 +41,7 @@ namespace ComicReader
             InitializeComponent();
             _args = args;
             this.Controls.Add(display);
+            this.ActiveControl = display;
             display.DoubleClick += new EventHandler(Form1_DoubleClick);
             display.Dock = DockStyle.Fill;
             initTouchPro();

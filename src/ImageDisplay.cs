@@ -161,6 +161,15 @@ namespace ComicReader
 			this.Refresh();
         }
 
+		/// <summary>
+		/// Every key reaches KeyDown and KeyUp, as on the phone; the arrow keys don't move the
+		/// focus away.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return true;
+		}
+
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize(e);

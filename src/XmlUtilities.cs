@@ -90,7 +90,7 @@ namespace ComicReader
             public int Padding = 5;
             public int Sensitivity = 5;
             public bool AutoHideControls;
-            public bool AutoUpdateBookmarks = true;
+            public bool AutoUpdateBookmarks;
             public string CurrentFile;
             public int CurrentPage = 1;
             public bool DisplayFilename;
