@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace ComicReader
 {
     /// <summary>
-    /// The on-screen Back, FS and Next buttons of the touch-screen layout. It draws its own face:
-    /// laid out at 192 DPI, the buttons are 20 pixels high at 96 DPI, and Mono leaves a button's
-    /// text out where it doesn't fit inside the border.
+    /// The program's buttons: Back, FS and Next on screen, and those of the preferences. It draws
+    /// its own face: laid out at 192 DPI, the buttons are 20 pixels high at 96 DPI, and Mono leaves
+    /// a button's text out where it doesn't fit inside the border.
     /// </summary>
     public class PDAButton : Button
     {

@@ -57,7 +57,7 @@ namespace ComicReader
         private System.Windows.Forms.CheckBox chkOffsetLense;
         private System.Windows.Forms.CheckBox chkExitFullscreen;
         private System.Windows.Forms.CheckBox chkDraggableLense;
-        private System.Windows.Forms.Button showLense;
+        private ComicReader.PDAButton showLense;
         private System.Windows.Forms.CheckBox chkLenseAutoSize;
         private System.Windows.Forms.CheckBox chkScrollChangesPage;
         private System.Windows.Forms.CheckBox chkLoadNext;
@@ -93,7 +93,7 @@ namespace ComicReader
         private System.Windows.Forms.TabPage tabBookmarks;
         private System.Windows.Forms.ListBox lstBookmarks;
         private System.Windows.Forms.CheckBox chkAutoUpdateBookmarks;
-        private System.Windows.Forms.Button btnDeleteBookmark;
+        private ComicReader.PDAButton btnDeleteBookmark;
         private System.Windows.Forms.CheckBox chkLoadPrompt;
         private System.Windows.Forms.CheckBox chkAutoHideControls;
         #endregion
@@ -447,7 +447,7 @@ namespace ComicReader
             this.rdoLenseOriginal = new System.Windows.Forms.RadioButton();
             this.chkLenseAutoSize = new System.Windows.Forms.CheckBox();
             this.rdoLenseZoom = new System.Windows.Forms.RadioButton();
-            this.showLense = new System.Windows.Forms.Button();
+            this.showLense = new ComicReader.PDAButton();
             this.label10 = new System.Windows.Forms.Label();
             this.chkOffsetLense = new System.Windows.Forms.CheckBox();
             this.chkDraggableLense = new System.Windows.Forms.CheckBox();
@@ -496,7 +496,7 @@ namespace ComicReader
             this.tabBookmarks = new System.Windows.Forms.TabPage();
             this.lstBookmarks = new System.Windows.Forms.ListBox();
             this.chkAutoUpdateBookmarks = new System.Windows.Forms.CheckBox();
-            this.btnDeleteBookmark = new System.Windows.Forms.Button();
+            this.btnDeleteBookmark = new ComicReader.PDAButton();
             this.tabTouchPro = new System.Windows.Forms.TabPage();
             this.pnlTouchPro = new System.Windows.Forms.Panel();
             this.label17 = new System.Windows.Forms.Label();
