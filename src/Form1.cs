@@ -518,7 +518,7 @@ namespace ComicReader
             }
             aboutLabel.Visible = false;
             lnkHome.Visible = false;
-            // ComicFile is set only after the comic has opened, so a failed load leaves the
+            // CurrentFile is set only after the comic has opened, so a failed load leaves the
             // previous file as the current one.
             Settings.CurrentFile = filename;
             loadPage();

@@ -15,14 +15,6 @@ namespace ComicReader.Tests
                                    "p1.png", Png(Color.Red), "p2.png", Png(Color.Lime) };
         }
 
-        private static void AssertShows(Color color)
-        {
-            Color shown = PageColor();
-            Assert.InRange(shown.R, color.R - 8, color.R + 8);
-            Assert.InRange(shown.G, color.G - 8, color.G + 8);
-            Assert.InRange(shown.B, color.B - 8, color.B + 8);
-        }
-
         /// <summary>
         /// Pages p1, p2, p10 in that order, through Next, Back, the Page menu and the preloaded
         /// next page.

@@ -58,6 +58,18 @@ namespace ComicReader.Tests
             return Page(color, 300, 450, ImageFormat.Png);
         }
 
+        /// <summary>
+        /// A folder of three pages: red, green and blue.
+        /// </summary>
+        public static string ThreePages(string parent, string name)
+        {
+            string dir = Folder(parent, name);
+            File.WriteAllBytes(Path.Combine(dir, "p1.png"), Png(Color.Red));
+            File.WriteAllBytes(Path.Combine(dir, "p2.png"), Png(Color.Lime));
+            File.WriteAllBytes(Path.Combine(dir, "p3.png"), Png(Color.Blue));
+            return dir;
+        }
+
         public static void Zip(string path, params object[] namesAndData)
         {
             using (ZipOutputStream zip = new ZipOutputStream(File.Create(path)))
@@ -174,12 +186,23 @@ namespace ComicReader.Tests
         }
 
         /// <summary>
-        /// The colour in the middle of the page that is loaded, away from its black square.
+        /// The colour of the page that is loaded, away from its black square.
         /// </summary>
         public static Color PageColor()
         {
             Bitmap bitmap = Comic.Current.CurrentImage.Bitmap;
             return bitmap.GetPixel(bitmap.Width / 4, bitmap.Height / 4);
+        }
+
+        /// <summary>
+        /// The page shows the colour, give or take what JPEG and GIF change.
+        /// </summary>
+        public static void AssertShows(Color color)
+        {
+            Color shown = PageColor();
+            Assert.InRange(shown.R, color.R - 8, color.R + 8);
+            Assert.InRange(shown.G, color.G - 8, color.G + 8);
+            Assert.InRange(shown.B, color.B - 8, color.B + 8);
         }
     }
 }

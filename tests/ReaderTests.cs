@@ -64,10 +64,7 @@ namespace ComicReader.Tests
                 Color[] colors = { Color.Red, Color.Blue, Color.Lime, Color.Yellow, Color.Magenta };
                 foreach (Color color in colors)
                 {
-                    Color shown = PageColor();
-                    Assert.InRange(shown.R, color.R - 8, color.R + 8);
-                    Assert.InRange(shown.G, color.G - 8, color.G + 8);
-                    Assert.InRange(shown.B, color.B - 8, color.B + 8);
+                    AssertShows(color);
                     Assert.Equal(display.Width, Comic.Current.CurrentImage.Sized.Width);
                     Call(form, "nextPage");
                 }

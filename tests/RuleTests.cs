@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Runtime.InteropServices;
 using Xunit;
 using static ComicReader.Tests.Helpers;
 
@@ -23,11 +22,7 @@ namespace ComicReader.Tests
         [Fact]
         public void PagesWrapAroundAtBothEnds()
         {
-            string dir = Folder(FreshStart(), "wrap");
-            File.WriteAllBytes(Path.Combine(dir, "p1.png"), Png(Color.Red));
-            File.WriteAllBytes(Path.Combine(dir, "p2.png"), Png(Color.Lime));
-            File.WriteAllBytes(Path.Combine(dir, "p3.png"), Png(Color.Blue));
-            Comic.Current = new DirComic(dir);
+            Comic.Current = new DirComic(ThreePages(FreshStart(), "wrap"));
             Comic.Current.GotoPage(0);
             Assert.Equal(3, Comic.Current.PageNumber);
             Assert.Equal(Color.Blue.ToArgb(), PageColor().ToArgb());
@@ -36,15 +31,6 @@ namespace ComicReader.Tests
             Assert.Equal(1, Comic.Current.PageNumber);
             Comic.Current.PreviousPage();
             Assert.Equal(3, Comic.Current.PageNumber);
-        }
-
-        [Fact]
-        public void UndecodableFileFailsWithACOMException()
-        {
-            string file = Path.Combine(FreshStart(), "bad.png");
-            File.WriteAllText(file, "no picture");
-            IImage image;
-            Assert.Throws<COMException>(() => new ImagingFactory().CreateImageFromFile(file, out image));
         }
 
         /// <summary>

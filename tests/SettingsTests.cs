@@ -9,15 +9,6 @@ namespace ComicReader.Tests
 {
     public class SettingsTests
     {
-        private static string ThreePages(string parent, string name)
-        {
-            string dir = Folder(parent, name);
-            File.WriteAllBytes(Path.Combine(dir, "p1.png"), Png(Color.Red));
-            File.WriteAllBytes(Path.Combine(dir, "p2.png"), Png(Color.Lime));
-            File.WriteAllBytes(Path.Combine(dir, "p3.png"), Png(Color.Blue));
-            return dir;
-        }
-
         [Fact]
         public void RestartReopensTheLastComicAtItsPage()
         {
