@@ -48,6 +48,23 @@ namespace ComicReader.Tests
         }
 
         [Fact]
+        public void ArrowKeysTurnAndScrollThePages()
+        {
+            using (Form1 form = Start(ThreePages(FreshStart(), "keys")))
+            {
+                ImageDisplay display = Get<ImageDisplay>(form, "display");
+                Assert.Same(display, form.ActiveControl);
+                foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Left, Keys.Down })
+                {
+                    Call(display, "OnKeyDown", new KeyEventArgs(key));
+                    Call(display, "OnKeyUp", new KeyEventArgs(key));
+                }
+                Assert.Equal("2/3 keys", form.Text);
+                Assert.True(Get<Point>(display, "location").Y < 0);
+            }
+        }
+
+        [Fact]
         public void EveryImageFormatIsShownFittedAndLargePagesAreHeldWithin1500()
         {
             string dir = Folder(FreshStart(), "formats");

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static ComicReader.Tests.Helpers;
@@ -14,12 +15,20 @@ namespace ComicReader.Tests
         {
             string home = FreshStart();
             string dir = ThreePages(home, "saga");
-            using (Form1 form = Start(dir))
+            Timer timer = new Timer();
+            timer.Tick += delegate
             {
-                Call(form, "nextPage");
-                Call(form, "nextPage");
-            }
-            XmlUtilities.SaveSettings();
+                Form1 running = Application.OpenForms.OfType<Form1>().FirstOrDefault();
+                if (running == null || !Get<bool>(running, "loaded"))
+                    return;
+                timer.Stop();
+                Call(running, "nextPage");
+                Call(running, "nextPage");
+                running.Close();
+            };
+            timer.Start();
+            typeof(Form1).Assembly.GetType("ComicReader.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new[] { dir } });
             XmlUtilities.LoadSettings(Path.Combine(home, "Settings.xml"));
             using (Form1 form = Start())
             {
