@@ -128,7 +128,7 @@ namespace ComicReader
 
             public bool Bookmark(string path, string category, out string item)
             {
-                Entry entry = Entries.Find(e => e.Url == path && e.Category == category);
+                Entry entry = Find(path, category);
                 item = entry == null ? null : entry.Item;
                 return entry != null;
             }
@@ -143,7 +143,7 @@ namespace ComicReader
             /// </summary>
             public void Add(string path, string item, string category)
             {
-                Entry entry = Entries.Find(e => e.Url == path && e.Category == category);
+                Entry entry = Find(path, category);
                 if (entry == null)
                 {
                     entry = new Entry();
@@ -152,6 +152,11 @@ namespace ComicReader
                     Entries.Add(entry);
                 }
                 entry.Item = item;
+            }
+
+            private Entry Find(string path, string category)
+            {
+                return Entries.Find(e => e.Url == path && e.Category == category);
             }
 
             public void Remove(string path)
