@@ -27,6 +27,7 @@ namespace ComicReader
         int lastDownTime;
         int lastClickTime;
         ScreenOrientation old;
+        Size oldSize;
         bool fullscreen = false;
         int _lastFullScreen = 0;
         Comic comic = null;
@@ -182,9 +183,9 @@ namespace ComicReader
                 lastClickTime = 0;
             }
             displayControls();
-            // Marks the bottom tenth of the form; with a height of 536 the line sits at 482.4, and
-            // both the press and the release must fall below it.
-            double weirdh = this.Height - this.Height * .1;
+            // Marks the bottom tenth of the page view; with a height of 536 the line sits at 482.4,
+            // and both the press and the release must fall below it.
+            double weirdh = display.Height - display.Height * .1;
             if (lastY > weirdh && e.Y > weirdh)
             {
                 if (Settings.ExitFullscreen)
@@ -236,6 +237,7 @@ namespace ComicReader
                     SystemSettings.ScreenOrientation = old;
                 this.WindowState = FormWindowState.Normal;
                 this.Menu = mainMenu1;
+                this.Size = oldSize;
                 fullscreen = false;
             }
             else
@@ -252,10 +254,13 @@ namespace ComicReader
             // follow each new page's shape.
             if (fullscreen && !Settings.AutoRotate)
                 return;
-            // The orientation is saved only on the first entry, so later rotations while in
-            // fullscreen never overwrite the one restored on exit.
+            // The orientation and window size are saved only on the first entry, so later
+            // rotations while in fullscreen never overwrite the ones restored on exit.
             if (!fullscreen)
+            {
                 old = SystemSettings.ScreenOrientation;
+                oldSize = this.Size;
+            }
             this.Menu = null;
             this.WindowState = FormWindowState.Maximized;
             if (Settings.Landscape)
@@ -494,13 +499,13 @@ namespace ComicReader
             menuPage.Enabled = true;
             Comic.Current = comic;
             // With no page given, the page saved for this file in the recent list is used; the
-            // match is a prefix test, so the first entry that starts with this path is chosen.
+            // entry's path, before the '?', must be this path.
             if (page == -1)
             {
                 page = 1;
                 foreach (string s in Settings.RecentFiles)
                 {
-                    if (s.StartsWith(filename))
+                    if (s.Split('?')[0] == filename)
                     {
                         if (s.Contains("?"))
                         {
@@ -567,8 +572,10 @@ namespace ComicReader
 
         private void menuBookmark_Click(object sender, EventArgs e)
         {
-            load(Settings.GetBookmark((sender as MenuItem).Text));
+            // The bookmark becomes current before its page loads, so auto-update stores that page
+            // under it and not under the one that was being read.
             Settings.CurrentBookmark = (sender as MenuItem).Text;
+            load(Settings.GetBookmark((sender as MenuItem).Text));
             initBookmarks();
         }
 
@@ -978,7 +985,15 @@ namespace ComicReader
         {
             ProcessStartInfo psi = new ProcessStartInfo();
             psi.FileName = @"http://forum.xda-developers.com/showthread.php?t=455313";
-            Process.Start(psi);
+            // Mono opens no URL itself; the desktop's opener does.
+            try
+            {
+                Process.Start(psi);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                Process.Start("xdg-open", psi.FileName);
+            }
         }
 
         private void Form1_ParentChanged(object sender, EventArgs e)
@@ -1011,7 +1026,8 @@ namespace ComicReader
                 if (_args.Length > 0)
                 {
                     Settings.CurrentBookmark = null;
-                    load(_args[0]);
+                    // A shell gives relative paths, and folders with a trailing separator.
+                    load(Path.GetFullPath(_args[0]).TrimEnd(Path.DirectorySeparatorChar));
                 }
                 else if (Settings.CurrentFile != null)
                 {

@@ -105,6 +105,9 @@ namespace ComicReader
 
         private void ImageDisplay_MouseMove(object sender, MouseEventArgs e)
         {
+            // As on a touch screen, only a pressed pointer moves anything.
+            if (e.Button == MouseButtons.None)
+                return;
             if (dragging)
             {
 				displayLense = true;

@@ -8,7 +8,7 @@ namespace ComicReader
     /// Settings screen. It copies values from Settings into the controls when built, and copies
     /// them back only when Save is called. The click offset is the exception: a tap on the sample
     /// lens writes it at once, even if Save is never called. Closing is refused while no way to
-    /// leave fullscreen is selected.
+    /// leave fullscreen is selected, and the Controls tab then says why.
     /// </summary>
     public class Preferences : Form
     {
@@ -265,6 +265,8 @@ namespace ComicReader
         /// </summary>
         private void initControlCombo(ComboBox box, InputActions value)
         {
+            // Pick-only, as on the phone: typed text would be no action.
+            box.DropDownStyle = ComboBoxStyle.DropDownList;
             box.Items.Add("" + InputActions.Nothing);
             box.Items.Add("" + InputActions.Fullscreen);
             box.Items.Add("" + InputActions.PreviousComic);
@@ -341,6 +343,7 @@ namespace ComicReader
             //False: is fullscreenable, may close
             //True: not fullscreenable, don't close
             e.Cancel = !validateSettings();
+            label11.Visible = e.Cancel;
         }
         private void lenseSize_ValueChanged(object sender, EventArgs e)
         {

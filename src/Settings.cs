@@ -1,6 +1,7 @@
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace ComicReader
 {
@@ -11,6 +12,10 @@ namespace ComicReader
     public static class Settings
     {
         public const string BOOKMARK_CATEGORY="Bookmark";
+        /// <summary>
+        /// The class in the registry's classes root that the associated extensions name.
+        /// </summary>
+        public const string FILE_CLASS = "ComicReader";
         /// <summary>
         /// Runs once, on first use of any member, so the file is always loaded before the first
         /// property is read. It looks for Settings.xml in the folder that holds the executable.
@@ -58,12 +63,41 @@ namespace ComicReader
         public static bool AssociateCBZ
         {
             get { return XmlUtilities.root.Settings.AssociateCBZ; }
-            set { XmlUtilities.root.Settings.AssociateCBZ = value; }
+            set {
+                XmlUtilities.root.Settings.AssociateCBZ = value;
+                Associate(value, ".cbz", ".cbr");
+            }
         }
         public static bool AssociateZip
         {
             get { return XmlUtilities.root.Settings.AssociateZip; }
-            set { XmlUtilities.root.Settings.AssociateZip = value; }
+            set {
+                XmlUtilities.root.Settings.AssociateZip = value;
+                Associate(value, ".rar", ".zip");
+            }
+        }
+        /// <summary>
+        /// Ticked, the extensions open with this program, which gets the file as its first
+        /// argument. Unticked, only the extensions that name this program's class are removed.
+        /// </summary>
+        private static void Associate(bool associate, params string[] extensions)
+        {
+            if (associate)
+            {
+                Registry.SetValue(Registry.ClassesRoot.Name + @"\" + FILE_CLASS + @"\shell\open\command", "",
+                                  "\"" + Application.ExecutablePath + "\" \"%1\"");
+            }
+            foreach (string extension in extensions)
+            {
+                if (associate)
+                {
+                    Registry.SetValue(Registry.ClassesRoot.Name + @"\" + extension, "", FILE_CLASS);
+                }
+                else if (FILE_CLASS.Equals(Registry.GetValue(Registry.ClassesRoot.Name + @"\" + extension, "", null)))
+                {
+                    Registry.ClassesRoot.DeleteSubKeyTree(extension);
+                }
+            }
         }
         public static int PixelsPerRotation
         {

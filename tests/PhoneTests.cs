@@ -29,6 +29,7 @@ namespace ComicReader.Tests
         {
             using (Form1 form = StartOnAComic())
             {
+                Size size = form.Size;
                 Settings.Landscape = true;
                 SystemSettings.ScreenOrientation = ScreenOrientation.Angle90;
                 Get<PDAButton>(form, "btnUpperLeft").PerformClick();
@@ -38,6 +39,20 @@ namespace ComicReader.Tests
                 Get<PDAButton>(form, "btnUpperLeft").PerformClick();
                 Assert.Equal(ScreenOrientation.Angle90, SystemSettings.ScreenOrientation);
                 Assert.NotNull(form.Menu);
+                Assert.Equal(size, form.Size);
+            }
+        }
+
+        [Fact]
+        public void TapInTheBottomTenthOfThePageLeavesFullscreen()
+        {
+            using (Form1 form = StartOnAComic())
+            {
+                Get<MenuItem>(form, "menuFullscreen").PerformClick();
+                Thread.Sleep(1100);
+                ImageDisplay display = Get<ImageDisplay>(form, "display");
+                Tap(display, display.Width / 2, display.Height * 95 / 100);
+                Assert.False(Get<bool>(form, "fullscreen"));
             }
         }
 

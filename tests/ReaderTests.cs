@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -44,6 +45,54 @@ namespace ComicReader.Tests
                 Call(form, "nextPage");
                 Assert.Equal("3/3 folder", form.Text);
                 Assert.Equal(Color.Blue.ToArgb(), PageColor().ToArgb());
+            }
+        }
+
+        [Fact]
+        public void ProjectPageIsHandedToTheDesktopsOpener()
+        {
+            string home = FreshStart();
+            string opened = Path.Combine(home, "opened");
+            File.WriteAllText(Path.Combine(home, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(home, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", home + ":" + path);
+            try
+            {
+                using (Form1 form = Start())
+                {
+                    Call(Get<LinkLabel>(form, "lnkHome"), "OnClick", EventArgs.Empty);
+                    for (int i = 0; i < 100 && !File.Exists(opened); i++)
+                        System.Threading.Thread.Sleep(50);
+                    Assert.StartsWith("http://", File.ReadAllText(opened));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
+        public void RelativeFolderWithATrailingSlashOpensByNameAndNextFileFindsItsSibling()
+        {
+            string home = FreshStart();
+            ThreePages(home, "mycomic");
+            ThreePages(home, "sequel");
+            string was = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = home;
+            try
+            {
+                using (Form1 form = Start("mycomic/"))
+                {
+                    Assert.Equal("1/3 mycomic", form.Text);
+                    Get<MenuItem>(form, "menuNextFile").PerformClick();
+                    Assert.Equal("1/3 sequel", form.Text);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = was;
             }
         }
 
@@ -142,6 +191,27 @@ namespace ComicReader.Tests
                 Assert.InRange(area.Width, Settings.LenseWidth - 1, Settings.LenseWidth);
                 Assert.InRange(area.Height, Settings.LenseHeight - 1, Settings.LenseHeight);
                 Assert.True(Dark(lens) > Dark(page) * 3);
+            }
+        }
+
+        [Fact]
+        public void LensMovesOnlyWhilePressedAndATapOnItHidesIt()
+        {
+            string dir = Folder(FreshStart(), "hover");
+            File.WriteAllBytes(Path.Combine(dir, "p1.png"), Png(Color.White));
+            Settings.Lense = true;
+            Settings.Dragging = false;
+            Settings.ButtonDoubleClick = InputActions.Nothing;
+            using (Form1 form = Start(dir))
+            {
+                ImageDisplay display = Get<ImageDisplay>(form, "display");
+                Tap(display, 60, 60);
+                Call(display, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 150, 150, 0));
+                Paint(display);
+                Assert.True(Get<Rectangle>(display, "lenseArea").Contains(60, 60));
+                Tap(display, 60, 60);
+                Call(display, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0));
+                Assert.False(Get<bool>(display, "displayLense"));
             }
         }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 using static ComicReader.Tests.Helpers;
 
@@ -51,6 +52,18 @@ namespace ComicReader.Tests
                 Assert.Equal(new[] { "second?1", "first?2" }, recent.MenuItems.Cast<MenuItem>().Select(m => m.Text));
                 recent.MenuItems[1].PerformClick();
                 Assert.Equal("2/3 first", form.Text);
+            }
+        }
+
+        [Fact]
+        public void ComicOpensAtItsOwnRecentPageAndNotAtOneWhosePathItBegins()
+        {
+            string home = FreshStart();
+            string ch1 = ThreePages(home, "ch1");
+            Settings.AddRecentFile(ThreePages(home, "ch10"), 2);
+            using (Form1 form = Start(ch1))
+            {
+                Assert.Equal("1/3 ch1", form.Text);
             }
         }
 
@@ -114,6 +127,27 @@ namespace ComicReader.Tests
         }
 
         [Fact]
+        public void OpeningAnotherBookmarkLeavesTheOneBeingReadAtItsPage()
+        {
+            string home = FreshStart();
+            string alpha = ThreePages(home, "alpha");
+            Settings.AutoUpdateBookmarks = true;
+            Settings.AddBookmark("A", alpha, 3);
+            Settings.AddBookmark("B", ThreePages(home, "beta"), 3);
+            using (Form1 form = Start(alpha))
+            {
+                MenuItem bookmarks = Get<MenuItem>(form, "menuBookmakrs");
+                bookmarks.MenuItems[0].PerformClick();
+                bookmarks.MenuItems[1].PerformClick();
+                Assert.Equal("3/3 beta", form.Text);
+                Assert.Equal("B", Settings.CurrentBookmark);
+                bookmarks.MenuItems[0].PerformClick();
+                Assert.Equal("3/3 alpha", form.Text);
+                Assert.Equal(alpha + "?3", Settings.GetBookmark("A"));
+            }
+        }
+
+        [Fact]
         public void BookmarkOfTheSameNameIsReplacedAndDeletedByName()
         {
             FreshStart();
@@ -144,6 +178,10 @@ namespace ComicReader.Tests
                 Get<CheckBox>(preferences, "chkManga").Checked = false;
                 Get<ComboBox>(preferences, "cboRight").SelectedItem = "NextPage";
                 Get<NumericUpDown>(preferences, "numPadding").Value = 12;
+                foreach (FieldInfo box in typeof(Preferences).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(ComboBox)))
+                {
+                    Assert.Equal(ComboBoxStyle.DropDownList, ((ComboBox)box.GetValue(preferences)).DropDownStyle);
+                }
                 ListBox list = Get<ListBox>(preferences, "lstBookmarks");
                 Assert.Equal(new object[] { "mark" }, list.Items.Cast<object>());
                 list.SelectedIndex = 0;
@@ -167,17 +205,61 @@ namespace ComicReader.Tests
             Settings.LenseHeight = 150;
             using (Preferences preferences = new Preferences())
             {
+                preferences.Show();
+                Get<TabControl>(preferences, "tabControl1").SelectedTab = Get<TabPage>(preferences, "tabControls");
+                Label note = Get<Label>(preferences, "label11");
                 System.ComponentModel.CancelEventArgs closing = new System.ComponentModel.CancelEventArgs();
                 Call(preferences, "OnClosing", closing);
                 Assert.False(closing.Cancel);
+                Assert.False(note.Visible);
                 Get<CheckBox>(preferences, "chkExitFullscreen").Checked = false;
                 Get<CheckBox>(preferences, "chkOnscreenButtons").Checked = false;
                 Get<ComboBox>(preferences, "cboDoubleClick").SelectedItem = "NextPage";
                 Call(preferences, "OnClosing", closing);
                 Assert.True(closing.Cancel);
+                Assert.True(note.Visible);
                 Get<ComboBox>(preferences, "cboUp").SelectedItem = "Fullscreen";
                 Call(preferences, "OnClosing", closing);
                 Assert.False(closing.Cancel);
+                Assert.False(note.Visible);
+            }
+        }
+
+        [Fact]
+        public void AssociationTicksRegisterTheExtensionsAndUntickingLeavesOtherProgramsAlone()
+        {
+            FreshStart();
+            Settings.LenseWidth = 200;
+            Settings.LenseHeight = 150;
+            string root = Registry.ClassesRoot.Name + @"\";
+            try
+            {
+                using (Preferences preferences = new Preferences())
+                {
+                    Get<CheckBox>(preferences, "chkCBZ").Checked = true;
+                    Get<CheckBox>(preferences, "chkZip").Checked = true;
+                    preferences.Save();
+                    foreach (string extension in new[] { ".cbz", ".cbr", ".rar", ".zip" })
+                    {
+                        string name = (string)Registry.GetValue(root + extension, "", null);
+                        Assert.Equal("\"" + Application.ExecutablePath + "\" \"%1\"",
+                                     Registry.GetValue(root + name + @"\shell\open\command", "", null));
+                    }
+                    Registry.SetValue(root + ".zip", "", "OtherProgram");
+                    Get<CheckBox>(preferences, "chkZip").Checked = false;
+                    preferences.Save();
+                }
+                Assert.Null(Registry.ClassesRoot.OpenSubKey(".rar"));
+                Assert.Equal("OtherProgram", Registry.GetValue(root + ".zip", "", null));
+                Assert.NotNull(Registry.GetValue(root + ".cbz", "", null));
+                Assert.NotNull(Registry.GetValue(root + ".cbr", "", null));
+            }
+            finally
+            {
+                foreach (string key in new[] { ".cbz", ".cbr", ".rar", ".zip", Settings.FILE_CLASS })
+                {
+                    Registry.ClassesRoot.DeleteSubKeyTree(key, false);
+                }
             }
         }
 
