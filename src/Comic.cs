@@ -141,36 +141,37 @@ namespace ComicReader {
 		}
 		//if a preloaded page is ready, then return it, otherwise, load it and return it
 		public void GotoPage(int page) {
-			// Empty lock only waits for a running preload to finish before the preloaded fields
-			// are read.
-			lock (mutex) { };
-			// Page numbers are 1-based; adding PageCount - 1 and taking the modulo wraps both
-			// ways, e.g. with 10 pages, page 0 becomes index 9 and page 11 becomes index 0.
-			PageNumber = page + PageCount - 1;
-			ComicImage image = null;
-			PageNumber %= PageCount;
-			// Only one decoded page is kept alive; the previous one is disposed before the next is
-			// loaded.
-			if(ComicImage.LastInstance != null) {
-				ComicImage.LastInstance.Dispose();
-				ComicImage.LastInstance = null;
+			// Held for the whole change, so a preload neither reads the page number halfway
+			// through it nor sets the preloaded fields after they are read or cleared.
+			lock (mutex) {
+				// Page numbers are 1-based; adding PageCount - 1 and taking the modulo wraps both
+				// ways, e.g. with 10 pages, page 0 becomes index 9 and page 11 becomes index 0.
+				PageNumber = page + PageCount - 1;
+				ComicImage image = null;
+				PageNumber %= PageCount;
+				// Only one decoded page is kept alive; the previous one is disposed before the next is
+				// loaded.
+				if(ComicImage.LastInstance != null) {
+					ComicImage.LastInstance.Dispose();
+					ComicImage.LastInstance = null;
+				}
+				string tempfile = preloadedFile;
+				if(tempfile == null || preloadedPage != PageNumber) {
+					tempfile = loadPage(PageNumber);
+				}
+				preloadedFile = null;
+				preloadedPage = -1;
+				try {
+					image = loadFile(tempfile);
+				}
+				catch(COMException) {
+				}
+				catch(ArgumentException) {//requires drawing to unallocated memory. This is important to catch at this point
+				}
+				// Back to 1-based numbering. CurrentImage stays null if the file could not be decoded.
+				PageNumber += 1;
+				CurrentImage = image;
 			}
-			string tempfile = preloadedFile;
-			if(tempfile == null || preloadedPage != PageNumber) {
-				tempfile = loadPage(PageNumber);
-			}
-			preloadedFile = null;
-			preloadedPage = -1;
-			try {
-				image = loadFile(tempfile);
-			}
-			catch(COMException) {
-			}
-			catch(ArgumentException) {//requires drawing to unallocated memory. This is important to catch at this point
-			}
-			// Back to 1-based numbering. CurrentImage stays null if the file could not be decoded.
-			PageNumber += 1;
-			CurrentImage = image;
 		}
 		public int PageNumber { get; set; }
 

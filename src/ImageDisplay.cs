@@ -27,6 +27,7 @@ namespace ComicReader
 
 		private Point location = new Point();
 		private Brush fontColor = new SolidBrush(Color.Black);
+		private Brush backgroundColor = new SolidBrush(Color.White);
 		private Pen outlinePen= new Pen(Color.Black, 2.0f);
         private int offsetX = -150;
         private int offsetY = 150;
@@ -314,7 +315,12 @@ namespace ComicReader
 		public static IBitmapImage BitmapToIBitmapImage(Bitmap bitmap)
 		{
 			BitmapData bmpData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, displayFormat);
-			IBitmapImage source = BitmapDatatoIBitmapImage(bmpData);
+			IBitmapImage locked = BitmapDatatoIBitmapImage(bmpData);
+			// The native image over the locked pixels is copied at the same size before the unlock,
+			// which frees the buffer of a bitmap locked in another format than its own.
+			IBitmapImage source = null;
+			((IBasicBitmapOps)locked).Resize((uint)bitmap.Width, (uint)bitmap.Height, displayFormatId, InterpolationHint.InterpolationHintBilinear, out source);
+			ImagingFactory.Release(locked);
 			bitmap.UnlockBits(bmpData);
 
 			return source;
@@ -429,7 +435,7 @@ namespace ComicReader
 				w = (h * size.Width / size.Height);
 				if (Fit == true)
 				{
-					zoom = (double)h / this.Height;
+					zoom = (double)w / this.Width;
 				}
 				else
 				{
@@ -641,7 +647,7 @@ namespace ComicReader
 			if (original == null || original.Sized == null)
 			{
 				//fill in backgoround if empty.
-				graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, this.Width, this.Height));
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, this.Width, this.Height));
 				
 				//blank image
 				StringFormat sf = new StringFormat();
@@ -656,14 +662,14 @@ namespace ComicReader
 			if (this.Width > original.Sized.Width)
 			{
 				int echo = (this.Width - original.Sized.Width)/2;
-				graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, echo, this.Height));
-				graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(this.Width-echo, 0, echo, this.Height));
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, echo, this.Height));
+				graphics.FillRectangle(backgroundColor, new Rectangle(this.Width-echo, 0, echo, this.Height));
 			}
 			if (this.Height > original.Sized.Height)
 			{
 				int echo = (this.Height - original.Sized.Height)/2;
-				graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, this.Width, echo));
-				graphics.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, this.Height-echo, this.Width, echo));
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, this.Width, echo));
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, this.Height-echo, this.Width, echo));
 			}
 
 			checkLocation();

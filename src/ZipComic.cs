@@ -23,19 +23,18 @@ namespace ComicReader {
 			zipfile = filename;
 			
 			int timer = Environment.TickCount;
-			// Collects entries in one forward pass. Pages are keyed by file name only, so entries
-			// with the same name in different folders collapse into a single key while each is
-			// still added to Pages.
-			ZipInputStream zipIS = new ZipInputStream(File.OpenRead(filename));
-			ZipEntry file;
-			while ((file = zipIS.GetNextEntry()) != null) {
-				if (file.IsFile && Comic.isImageFile(file.Name)) {
-					string newName = Path.GetFileName(file.Name);
-					Pages.Add(newName);
-					files[newName] = file;
+			// Collects entries in one forward pass. Pages are keyed by their whole name in the
+			// archive, folders included, so pages of the same name in different folders stay apart.
+			using (ZipInputStream zipIS = new ZipInputStream(File.OpenRead(filename))) {
+				ZipEntry file;
+				while ((file = zipIS.GetNextEntry()) != null) {
+					if (file.IsFile && Comic.isImageFile(file.Name)) {
+						string newName = file.Name;
+						Pages.Add(newName);
+						files[newName] = file;
+					}
 				}
 			}
-			zipIS.Close();
 			Pages.Sort(Comic.CompareFileNames);
 			Console.WriteLine("Zip File searched in {0}ms", Environment.TickCount - timer);
 		}

@@ -77,20 +77,12 @@ namespace ComicReader
         }
 
         /// <summary>
-        /// Copies the pixels, so the buffer may be unlocked as soon as this returns.
+        /// The bitmap is made over the buffer, not over a copy of it, so the buffer must stay
+        /// valid for as long as the bitmap is used.
         /// </summary>
         public void CreateBitmapFromBuffer(ref IBitmapData bitmapData, out IBitmapImage bitmap)
         {
-            Bitmap copy = new Bitmap((int)bitmapData.Width, (int)bitmapData.Height, (PixelFormat)bitmapData.PixelFormat);
-            BitmapData dest = copy.LockBits(new Rectangle(0, 0, copy.Width, copy.Height), ImageLockMode.WriteOnly, copy.PixelFormat);
-            byte[] row = new byte[Math.Min(Math.Abs(bitmapData.Stride), Math.Abs(dest.Stride))];
-            for (int y = 0; y < copy.Height; y++)
-            {
-                Marshal.Copy(new IntPtr(bitmapData.Scan0.ToInt64() + (long)y * bitmapData.Stride), row, 0, row.Length);
-                Marshal.Copy(row, 0, new IntPtr(dest.Scan0.ToInt64() + (long)y * dest.Stride), row.Length);
-            }
-            copy.UnlockBits(dest);
-            bitmap = new BitmapImage(copy);
+            bitmap = new BitmapImage(new Bitmap((int)bitmapData.Width, (int)bitmapData.Height, bitmapData.Stride, (PixelFormat)bitmapData.PixelFormat, bitmapData.Scan0));
         }
 
         /// <summary>

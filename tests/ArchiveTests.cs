@@ -44,6 +44,13 @@ namespace ComicReader.Tests
             string path = Path.Combine(FreshStart(), "zipped.cbz");
             Zip(path, Pages());
             AssertReads(path);
+            string chapters = Path.Combine(Path.GetDirectoryName(path), "chapters.cbz");
+            Zip(chapters, "ch2/p1.png", Png(Color.Lime), "ch1/p1.png", Png(Color.Red));
+            Comic.Current = new ZipComic(chapters);
+            Comic.Current.GotoPage(1);
+            AssertShows(Color.Red);
+            Comic.Current.GotoPage(2);
+            AssertShows(Color.Lime);
         }
 
         [Fact]

@@ -134,6 +134,11 @@ namespace ComicReader.Tests
                     Assert.Equal(display.Width, Comic.Current.CurrentImage.Sized.Width);
                     Call(form, "nextPage");
                 }
+                Bitmap page = new Bitmap(display.Width, display.Width, PixelFormat.Format24bppRgb);
+                using (Graphics graphics = Graphics.FromImage(page))
+                    graphics.Clear(Color.Red);
+                display.PageImage = new ComicImage { Bitmap = page };
+                Assert.Equal(Color.Red.ToArgb(), Paint(display).GetPixel(display.Width / 2, display.Height / 2).ToArgb());
             }
         }
 
@@ -159,6 +164,7 @@ namespace ComicReader.Tests
         {
             string dir = Folder(FreshStart(), "zoom");
             File.WriteAllBytes(Path.Combine(dir, "p1.png"), Png(Color.Red));
+            File.WriteAllBytes(Path.Combine(dir, "p2.png"), Page(Color.Blue, 300, 1200, ImageFormat.Png));
             using (Form1 form = Start(dir))
             {
                 ImageDisplay display = Get<ImageDisplay>(form, "display");
@@ -170,6 +176,11 @@ namespace ComicReader.Tests
                 Get<MenuItem>(form, "menuZoomOut").PerformClick();
                 Assert.Equal(0.8, Settings.Zoom, 2);
                 Assert.Equal((int)(fitted * 0.8), Comic.Current.CurrentImage.Sized.Width);
+                Call(form, "nextPage");
+                while (Comic.Current.CurrentImage.Sized.Height < 1500)
+                    Get<MenuItem>(form, "menuZoomIn").PerformClick();
+                Get<MenuItem>(form, "menuZoomOut").PerformClick();
+                Assert.True(Comic.Current.CurrentImage.Sized.Height < 1500);
             }
         }
 
