@@ -315,12 +315,15 @@ namespace ComicReader
 		public static IBitmapImage BitmapToIBitmapImage(Bitmap bitmap)
 		{
 			BitmapData bmpData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, displayFormat);
-			IBitmapImage locked = BitmapDatatoIBitmapImage(bmpData);
-			// The native image over the locked pixels is copied at the same size before the unlock,
-			// which frees the buffer of a bitmap locked in another format than its own.
-			IBitmapImage source = null;
-			((IBasicBitmapOps)locked).Resize((uint)bitmap.Width, (uint)bitmap.Height, displayFormatId, InterpolationHint.InterpolationHintBilinear, out source);
-			ImagingFactory.Release(locked);
+			IBitmapImage source = BitmapDatatoIBitmapImage(bmpData);
+			// A bitmap locked in another format than its own gets a buffer that the unlock frees,
+			// so the native image over it is copied at the same size first.
+			if (bitmap.PixelFormat != displayFormat)
+			{
+				IBitmapImage locked = source;
+				((IBasicBitmapOps)locked).Resize((uint)bitmap.Width, (uint)bitmap.Height, displayFormatId, InterpolationHint.InterpolationHintBilinear, out source);
+				ImagingFactory.Release(locked);
+			}
 			bitmap.UnlockBits(bmpData);
 
 			return source;
