@@ -17,7 +17,7 @@ namespace ComicReader
         private System.Windows.Forms.MenuItem menuMenu;
         private System.Windows.Forms.MenuItem menuNextFile;
         private System.Windows.Forms.Label aboutLabel;
-        private System.Windows.Forms.MenuItem menuItem4;
+        private System.Windows.Forms.MenuItem menuFile;
         private System.Windows.Forms.MenuItem menuOpen;
         private System.Windows.Forms.MenuItem menuRecent;
         private System.Windows.Forms.MenuItem menuFullscreen;
@@ -26,10 +26,10 @@ namespace ComicReader
         private System.Windows.Forms.MenuItem menuAbout;
         private PDAButton btnLowerLeft;
         private PDAButton btnLowerRight;
-        private System.Windows.Forms.MenuItem menuBookmakrs;
+        private System.Windows.Forms.MenuItem menuBookmarks;
         private System.Windows.Forms.MenuItem menuAddBookmark;
         private System.Windows.Forms.Label lblLoading;
-        private PDAButton btnUpperLeft;
+        private PDAButton btnLowerCenter;
         private System.Windows.Forms.LinkLabel lnkHome;
 
         private void InitializeComponent()
@@ -45,10 +45,10 @@ namespace ComicReader
             this.menuMenu = new System.Windows.Forms.MenuItem();
             this.menuPage = new System.Windows.Forms.MenuItem();
             this.menuNextFile = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
+            this.menuFile = new System.Windows.Forms.MenuItem();
             this.menuOpen = new System.Windows.Forms.MenuItem();
             this.menuRecent = new System.Windows.Forms.MenuItem();
-            this.menuBookmakrs = new System.Windows.Forms.MenuItem();
+            this.menuBookmarks = new System.Windows.Forms.MenuItem();
             this.menuAddBookmark = new System.Windows.Forms.MenuItem();
             this.menuOptions = new System.Windows.Forms.MenuItem();
             this.menuAbout = new System.Windows.Forms.MenuItem();
@@ -100,8 +100,8 @@ namespace ComicReader
             // 
             this.menuMenu.MenuItems.Add(this.menuPage);
             this.menuMenu.MenuItems.Add(this.menuNextFile);
-            this.menuMenu.MenuItems.Add(this.menuItem4);
-            this.menuMenu.MenuItems.Add(this.menuBookmakrs);
+            this.menuMenu.MenuItems.Add(this.menuFile);
+            this.menuMenu.MenuItems.Add(this.menuBookmarks);
             this.menuMenu.MenuItems.Add(this.menuOptions);
             this.menuMenu.MenuItems.Add(this.menuAbout);
             this.menuMenu.Text = "Menu";
@@ -114,11 +114,11 @@ namespace ComicReader
             this.menuNextFile.Text = "Next File";
             this.menuNextFile.Click += new System.EventHandler(this.menuNextFile_Click);
             // 
-            // menuItem4
+            // menuFile
             // 
-            this.menuItem4.MenuItems.Add(this.menuOpen);
-            this.menuItem4.MenuItems.Add(this.menuRecent);
-            this.menuItem4.Text = "File";
+            this.menuFile.MenuItems.Add(this.menuOpen);
+            this.menuFile.MenuItems.Add(this.menuRecent);
+            this.menuFile.Text = "File";
             // 
             // menuOpen
             // 
@@ -129,10 +129,10 @@ namespace ComicReader
             // 
             this.menuRecent.Text = "Recent";
             // 
-            // menuBookmakrs
+            // menuBookmarks
             // 
-            this.menuBookmakrs.MenuItems.Add(this.menuAddBookmark);
-            this.menuBookmakrs.Text = "Bookmarks";
+            this.menuBookmarks.MenuItems.Add(this.menuAddBookmark);
+            this.menuBookmarks.Text = "Bookmarks";
             // 
             // menuAddBookmark
             // 
@@ -142,7 +142,7 @@ namespace ComicReader
             // menuOptions
             // 
             this.menuOptions.Text = "Options";
-            this.menuOptions.Click += new System.EventHandler(this.menuItem1_Click);
+            this.menuOptions.Click += new System.EventHandler(this.menuOptions_Click);
             // 
             // menuAbout
             // 

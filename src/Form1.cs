@@ -548,7 +548,7 @@ namespace ComicReader
 
         private void initBookmarks()
         {
-            menuBookmakrs.MenuItems.Clear();
+            menuBookmarks.MenuItems.Clear();
             Boolean found = false;
             foreach (string s in Settings.Bookmarks)
             {
@@ -560,14 +560,14 @@ namespace ComicReader
                     b.Checked = true;
                     found = true;
                 }
-                menuBookmakrs.MenuItems.Add(b);
+                menuBookmarks.MenuItems.Add(b);
             }
             // A current bookmark whose name no longer appears in the list is cleared, so
             // auto-update cannot bring it back.
             if (!found)
                 Settings.CurrentBookmark = null;
             // The fixed "Add Bookmark" item is added again after Clear so it always stays last.
-            menuBookmakrs.MenuItems.Add(menuAddBookmark);
+            menuBookmarks.MenuItems.Add(menuAddBookmark);
         }
 
         private void menuBookmark_Click(object sender, EventArgs e)
@@ -897,12 +897,12 @@ namespace ComicReader
             {
                 btnLowerLeft.Visible = show;
                 btnLowerRight.Visible = show;
-                btnUpperLeft.Visible = show;
+                btnLowerCenter.Visible = show;
             }
         }
 
         // Preferences
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void menuOptions_Click(object sender, EventArgs e)
         {
             // On Smartphone this menu item is labelled "Exit" and closes the form.
             if (Settings.Smartphone)
@@ -1062,18 +1062,18 @@ namespace ComicReader
             // Buttons for PDAs
             if (!Settings.Smartphone)
             {
-                this.btnUpperLeft = new ComicReader.PDAButton();
+                this.btnLowerCenter = new ComicReader.PDAButton();
                 this.btnLowerRight = new ComicReader.PDAButton();
                 this.btnLowerLeft = new ComicReader.PDAButton();
 
-                this.btnUpperLeft.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-                this.btnUpperLeft.BackColor = System.Drawing.Color.White;
-                this.btnUpperLeft.Location = new System.Drawing.Point(200, 495);
-                this.btnUpperLeft.Name = "btnUpperLeft";
-                this.btnUpperLeft.Size = new System.Drawing.Size(78, 41);
-                this.btnUpperLeft.TabIndex = 5;
-                this.btnUpperLeft.Text = "FS";
-                this.btnUpperLeft.Click += new System.EventHandler(this.btnFull_Click);
+                this.btnLowerCenter.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
+                this.btnLowerCenter.BackColor = System.Drawing.Color.White;
+                this.btnLowerCenter.Location = new System.Drawing.Point(200, 495);
+                this.btnLowerCenter.Name = "btnLowerCenter";
+                this.btnLowerCenter.Size = new System.Drawing.Size(78, 41);
+                this.btnLowerCenter.TabIndex = 5;
+                this.btnLowerCenter.Text = "FS";
+                this.btnLowerCenter.Click += new System.EventHandler(this.btnFull_Click);
                 // 
                 // btnLowerRight
                 // 
@@ -1099,7 +1099,7 @@ namespace ComicReader
                 this.btnLowerLeft.Text = "Back";
                 this.btnLowerLeft.Click += new System.EventHandler(this.btnBack_Click);
 
-                this.Controls.Add(btnUpperLeft);
+                this.Controls.Add(btnLowerCenter);
                 this.Controls.Add(btnLowerRight);
                 this.Controls.Add(btnLowerLeft);
             }

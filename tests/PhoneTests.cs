@@ -32,11 +32,11 @@ namespace ComicReader.Tests
                 Size size = form.Size;
                 Settings.Landscape = true;
                 SystemSettings.ScreenOrientation = ScreenOrientation.Angle90;
-                Get<PDAButton>(form, "btnUpperLeft").PerformClick();
+                Get<PDAButton>(form, "btnLowerCenter").PerformClick();
                 Assert.Equal(ScreenOrientation.Angle270, SystemSettings.ScreenOrientation);
                 Assert.Null(form.Menu);
                 Thread.Sleep(1100);
-                Get<PDAButton>(form, "btnUpperLeft").PerformClick();
+                Get<PDAButton>(form, "btnLowerCenter").PerformClick();
                 Assert.Equal(ScreenOrientation.Angle90, SystemSettings.ScreenOrientation);
                 Assert.NotNull(form.Menu);
                 Assert.Equal(size, form.Size);

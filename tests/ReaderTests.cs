@@ -19,7 +19,7 @@ namespace ComicReader.Tests
                 Assert.Equal("View", form.Menu.MenuItems[0].Text);
                 Assert.Equal("Menu", form.Menu.MenuItems[1].Text);
                 Assert.Equal("Back", Get<PDAButton>(form, "btnLowerLeft").Text);
-                Assert.Equal("FS", Get<PDAButton>(form, "btnUpperLeft").Text);
+                Assert.Equal("FS", Get<PDAButton>(form, "btnLowerCenter").Text);
                 Assert.Equal("Next", Get<PDAButton>(form, "btnLowerRight").Text);
                 Assert.True(Get<PDAButton>(form, "btnLowerRight").Visible);
                 Label about = Get<Label>(form, "aboutLabel");

@@ -117,7 +117,7 @@ namespace ComicReader.Tests
                 Get<MenuItem>(form, "menuAddBookmark").PerformClick();
                 Assert.Equal(new[] { "good part" }, Settings.Bookmarks);
                 Call(form, "previousPage");
-                MenuItem bookmarks = Get<MenuItem>(form, "menuBookmakrs");
+                MenuItem bookmarks = Get<MenuItem>(form, "menuBookmarks");
                 Assert.Equal("good part", bookmarks.MenuItems[0].Text);
                 Assert.Equal("Add Bookmark", bookmarks.MenuItems[1].Text);
                 bookmarks.MenuItems[0].PerformClick();
@@ -136,7 +136,7 @@ namespace ComicReader.Tests
             Settings.AddBookmark("B", ThreePages(home, "beta"), 3);
             using (Form1 form = Start(alpha))
             {
-                MenuItem bookmarks = Get<MenuItem>(form, "menuBookmakrs");
+                MenuItem bookmarks = Get<MenuItem>(form, "menuBookmarks");
                 bookmarks.MenuItems[0].PerformClick();
                 bookmarks.MenuItems[1].PerformClick();
                 Assert.Equal("3/3 beta", form.Text);
