@@ -12,7 +12,7 @@ namespace ComicReader
 {
     public partial class Form1 : Form
     {
-        private const int SW_MINIMIZED = 6;
+        private const int SW_MINIMIZE = 6;
         [DllImport("coredll.dll")]
         private static extern int ShowWindow(IntPtr hWnd, int nCmdShow);
         NavSensor sensor;
@@ -26,7 +26,7 @@ namespace ComicReader
         int lastY;
         int lastDownTime;
         int lastClickTime;
-        ScreenOrientation old;
+        ScreenOrientation oldOrientation;
         Size oldSize;
         bool fullscreen = false;
         int _lastFullScreen = 0;
@@ -56,7 +56,7 @@ namespace ComicReader
             // height divided by 2.5.
             if (Settings.LenseWidth == -1)
             {
-                Settings.LenseWidth = (int)(this.Width/ 2);
+                Settings.LenseWidth = this.Width / 2;
             }
             if (Settings.LenseHeight == -1)
             {
@@ -92,7 +92,7 @@ namespace ComicReader
             // The state is set to Normal before ShowWindow so a maximized fullscreen window can be
             // minimized.
             this.WindowState = FormWindowState.Normal;
-            ShowWindow(this.Handle, SW_MINIMIZED);
+            ShowWindow(this.Handle, SW_MINIMIZE);
         }
 
         private void initTouchPro()
@@ -158,12 +158,12 @@ namespace ComicReader
 
         void display_MouseUp(object sender, MouseEventArgs e)
         {
-            int xpower = e.X - lastX;
-            int ypower = e.Y - lastY;
+            int xMoved = e.X - lastX;
+            int yMoved = e.Y - lastY;
             // A click is a release that moved less than DragRange pixels from the press and came
             // within half of DoubleTapTime; for example, with DoubleTapTime 500 the press must
             // last under 250 ms.
-            if (Math.Sqrt((xpower * xpower) + (ypower * ypower)) < Settings.DragRange && System.Environment.TickCount - lastDownTime < Settings.DoubleTapTime / 2)
+            if (Math.Sqrt((xMoved * xMoved) + (yMoved * yMoved)) < Settings.DragRange && System.Environment.TickCount - lastDownTime < Settings.DoubleTapTime / 2)
             {
                 // Two clicks within DoubleTapTime make a double click; clearing lastClickTime
                 // afterwards stops a third click from pairing with the second.
@@ -185,8 +185,8 @@ namespace ComicReader
             displayControls();
             // Marks the bottom tenth of the page view; with a height of 536 the line sits at 482.4,
             // and both the press and the release must fall below it.
-            double weirdh = display.Height - display.Height * .1;
-            if (lastY > weirdh && e.Y > weirdh)
+            double bottomTenth = display.Height - display.Height * .1;
+            if (lastY > bottomTenth && e.Y > bottomTenth)
             {
                 if (Settings.ExitFullscreen)
                 {
@@ -225,7 +225,7 @@ namespace ComicReader
                 return;
             }
             _lastFullScreen = System.Environment.TickCount;
-            int x = System.Environment.TickCount;
+            int time = System.Environment.TickCount;
             // Resizing is blocked around the menu, window state and rotation changes, and
             // UpdateImage then redraws once afterwards.
             display.BlockResize();
@@ -234,7 +234,7 @@ namespace ComicReader
                 // The saved orientation is restored only in modes where goFullScreen may have
                 // changed it.
                 if (Settings.Landscape || Settings.AutoRotate)
-                    SystemSettings.ScreenOrientation = old;
+                    SystemSettings.ScreenOrientation = oldOrientation;
                 this.WindowState = FormWindowState.Normal;
                 this.Menu = mainMenu1;
                 this.Size = oldSize;
@@ -244,7 +244,7 @@ namespace ComicReader
             {
                 goFullScreen();
             }
-            Console.WriteLine("Fullscreen changed in {0}ms", System.Environment.TickCount - x);
+            Console.WriteLine("Fullscreen changed in {0}ms", System.Environment.TickCount - time);
             display.UpdateImage();
         }
 
@@ -258,7 +258,7 @@ namespace ComicReader
             // rotations while in fullscreen never overwrite the ones restored on exit.
             if (!fullscreen)
             {
-                old = SystemSettings.ScreenOrientation;
+                oldOrientation = SystemSettings.ScreenOrientation;
                 oldSize = this.Size;
             }
             this.Menu = null;
@@ -283,7 +283,7 @@ namespace ComicReader
 
         private void menu100p_Click(object sender, EventArgs e)
         {
-            // mimimize app
+            // minimize app
             this.Minimize();
         }
 
@@ -348,8 +348,8 @@ namespace ComicReader
             else
             {
                 // Show all files in the directory that are comic archives
-                string[] af = Directory.GetFiles(dir, "*.*");
-                foreach (string s in af)
+                string[] allFiles = Directory.GetFiles(dir, "*.*");
+                foreach (string s in allFiles)
                 {
                     if (isValidFile(s))
                     {
@@ -488,11 +488,11 @@ namespace ComicReader
             // One menu entry per page is created; menuitem_Click relies on the item's position
             // here matching page number minus one.
             menuPage.MenuItems.Clear();
-            int page2 = 1;
+            int number = 1;
             foreach (string s in comic.Pages)
             {
                 MenuItem menuitem = new MenuItem();
-                menuitem.Text = (page2++) + ": " + Path.GetFileNameWithoutExtension(s);
+                menuitem.Text = (number++) + ": " + Path.GetFileNameWithoutExtension(s);
                 menuitem.Click += new EventHandler(menuitem_Click);
                 menuPage.MenuItems.Add(menuitem);
             }
