@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
-using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using System.Windows;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 
@@ -89,15 +87,15 @@ namespace ComicReader
 
 			// Squared distance between press and release; with sqrt it is compared against
 			// DragRange to tell a tap from a drag.
-			int xycomp_tap_down_up = (originalMouseLocation.X - e.X)*(originalMouseLocation.X - e.X) +
+			int distanceSquared = (originalMouseLocation.X - e.X)*(originalMouseLocation.X - e.X) +
 				(originalMouseLocation.Y - e.Y)*(originalMouseLocation.Y - e.Y);
 			
-			double d = Math.Sqrt(xycomp_tap_down_up);
+			double d = Math.Sqrt(distanceSquared);
 			
 			// A short tap on the lens hides it and any other release over the lens keeps it shown.
 			// Otherwise the lens shows after a short tap, or always when dragging is disabled.
 			if(this.lenseDrag)
-				displayLense = (d < Settings.DragRange && Environment.TickCount - lastMouseDown < Settings.DoubleTapTime/2) ? false:true;
+				displayLense = !(d < Settings.DragRange && Environment.TickCount - lastMouseDown < Settings.DoubleTapTime/2);
 			else
 				displayLense = (d < Settings.DragRange && Environment.TickCount - lastMouseDown < Settings.DoubleTapTime/2) || !Settings.Dragging;
 
@@ -150,10 +148,10 @@ namespace ComicReader
 				lenseOffset.X = this.lastMouseLocation.X - this.lenseCenter.X;
 				lenseOffset.Y = this.lastMouseLocation.Y - this.lenseCenter.Y;
 
-				lenseOffset.X = Math.Max(lenseOffset.X, (int)-Settings.LenseWidth*4/10);
+				lenseOffset.X = Math.Max(lenseOffset.X, -Settings.LenseWidth*4/10);
 				lenseOffset.X = Math.Min(lenseOffset.X, (int)Settings.LenseWidth*4/10);
 
-				lenseOffset.Y = Math.Max(lenseOffset.Y, (int)-Settings.LenseHeight*4/10);
+				lenseOffset.Y = Math.Max(lenseOffset.Y, -Settings.LenseHeight*4/10);
 				lenseOffset.Y = Math.Min(lenseOffset.Y, (int)Settings.LenseHeight*4/10);
 			}
 			else if (Settings.Dragging)
@@ -391,11 +389,10 @@ namespace ComicReader
 			//normalise (first so we can change back)
 			if (original.Sized != null)
 			{
-				double tmp1 = original.Sized.Width;
-				tmp1 = (double)tmp1 / size.Width;
+				double scale = (double)original.Sized.Width / size.Width;
 
-				mouseTrackX = mouseTrackX / tmp1;
-				mouseTrackY = mouseTrackY / tmp1;
+				mouseTrackX = mouseTrackX / scale;
+				mouseTrackY = mouseTrackY / scale;
 				doMouseUpdate = true;
 			}
 
@@ -425,11 +422,11 @@ namespace ComicReader
 				h = (w * size.Height / size.Width);
 				if (Fit == true)
 				{
-					zoom = (double)w / this.Width;
+					zoom = w / this.Width;
 				}
 				else
 				{
-					zoom = (double)w / size.Width;
+					zoom = w / size.Width;
 				}
 			}
 			else if (h > 1500)
@@ -438,11 +435,11 @@ namespace ComicReader
 				w = (h * size.Width / size.Height);
 				if (Fit == true)
 				{
-					zoom = (double)w / this.Width;
+					zoom = w / this.Width;
 				}
 				else
 				{
-					zoom = (double)h / size.Height;
+					zoom = h / size.Height;
 				}
 			}
 
@@ -480,11 +477,10 @@ namespace ComicReader
 			// so location.X = -(600 - touch X).
 			if (doMouseUpdate == true)
 			{
-				double tmp1 = original.Sized.Width;
-				tmp1 = (double)tmp1 / size.Width;
+				double scale = (double)original.Sized.Width / size.Width;
 
-				mouseTrackX = mouseTrackX * tmp1;
-				mouseTrackY = mouseTrackY * tmp1;
+				mouseTrackX = mouseTrackX * scale;
+				mouseTrackY = mouseTrackY * scale;
 
 				mouseTrackX -= lastMouseLocation.X;
 				mouseTrackY -= lastMouseLocation.Y;
@@ -664,15 +660,15 @@ namespace ComicReader
 			// nothing.
 			if (this.Width > original.Sized.Width)
 			{
-				int echo = (this.Width - original.Sized.Width)/2;
-				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, echo, this.Height));
-				graphics.FillRectangle(backgroundColor, new Rectangle(this.Width-echo, 0, echo, this.Height));
+				int margin = (this.Width - original.Sized.Width)/2;
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, margin, this.Height));
+				graphics.FillRectangle(backgroundColor, new Rectangle(this.Width-margin, 0, margin, this.Height));
 			}
 			if (this.Height > original.Sized.Height)
 			{
-				int echo = (this.Height - original.Sized.Height)/2;
-				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, this.Width, echo));
-				graphics.FillRectangle(backgroundColor, new Rectangle(0, this.Height-echo, this.Width, echo));
+				int margin = (this.Height - original.Sized.Height)/2;
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, 0, this.Width, margin));
+				graphics.FillRectangle(backgroundColor, new Rectangle(0, this.Height-margin, this.Width, margin));
 			}
 
 			checkLocation();
@@ -721,13 +717,12 @@ namespace ComicReader
 					mouseTrackY -= lenseOffset.Y;
 				}
 
-				// tmp1 is the displayed-to-original scale; for example 480 displayed over 1600
+				// scale is the displayed-to-original ratio; for example 480 displayed over 1600
 				// original gives 0.3, so a touch 120 px into the image is original X 400.
-				double tmp1 = original.Sized.Width;
-				tmp1 = (double)tmp1 / size.Width;
+				double scale = (double)original.Sized.Width / size.Width;
 
-				double realX = mouseTrackX / tmp1;
-				double realY = mouseTrackY / tmp1;
+				double realX = mouseTrackX / scale;
+				double realY = mouseTrackY / scale;
 
 				bool isTextSelected = false;
 				Rectangle rect = new Rectangle();
@@ -737,8 +732,8 @@ namespace ComicReader
 					Size searchSize = new Size(this.Width, this.Height);
 					if (!Settings.LenseUsesOriginalSize)
 					{
-						searchSize.Width = (int)(this.Width / (tmp1 * 2));
-						searchSize.Height = (int)(this.Height / (tmp1 * 2));
+						searchSize.Width = (int)(this.Width / (scale * 2));
+						searchSize.Height = (int)(this.Height / (scale * 2));
 					}
 					rect = TextDetection.DetectText(original.Bitmap, new Point((int)realX, (int)realY), Settings.Sensitivity, searchSize);
 				}
@@ -749,15 +744,15 @@ namespace ComicReader
 				double fractionalWidth = (double)this.Width / Settings.LenseWidth;
 				double fractionalHeight = (double)this.Height / Settings.LenseHeight;
             
-				int lenseWidth = (int)((double)this.Width / (double)fractionalWidth);
-				int lenseHeight = (int)((double)this.Height / (double)fractionalHeight);
+				int lenseWidth = (int)(this.Width / fractionalWidth);
+				int lenseHeight = (int)(this.Height / fractionalHeight);
 
 				if (isTextSelected)
 				{
 					//Lense size
 					rect.Inflate(Settings.Padding, Settings.Padding);
-					int tmpw = rect.Width;
-					int tmph = rect.Height;
+					int boxWidth = rect.Width;
+					int boxHeight = rect.Height;
 
 					w = rect.Width;
 					h = rect.Height;
@@ -768,27 +763,27 @@ namespace ComicReader
 					// stays centred on the text.
 					if (!Settings.LenseUsesOriginalSize)
 					{
-						tmpw = (int)(rect.Width * tmp1 * 2);
-						tmph = (int)(rect.Height * tmp1 * 2);
+						boxWidth = (int)(rect.Width * scale * 2);
+						boxHeight = (int)(rect.Height * scale * 2);
 
-						mouseX = (int)(rect.X * tmp1) + location.X - tmpw/4;
-						mouseY = (int)(rect.Y * tmp1) + location.Y - tmph/4;
+						mouseX = (int)(rect.X * scale) + location.X - boxWidth/4;
+						mouseY = (int)(rect.Y * scale) + location.Y - boxHeight/4;
 					}
 					else
 					{
-						mouseX = (int)(rect.X * tmp1 + location.X - (tmpw * tmp1 / 2.0) + (tmpw * tmp1 / 4.0));
-						mouseY = (int)(rect.Y * tmp1 + location.Y - (tmph * tmp1 / 2.0) + (tmph * tmp1 / 4.0));
+						mouseX = (int)(rect.X * scale + location.X - (boxWidth * scale / 2.0) + (boxWidth * scale / 4.0));
+						mouseY = (int)(rect.Y * scale + location.Y - (boxHeight * scale / 2.0) + (boxHeight * scale / 4.0));
 					}
 
-					rect.Width = tmpw;
-					rect.Height = tmph;
+					rect.Width = boxWidth;
+					rect.Height = boxHeight;
 
 					//recalculate fraction
 					fractionalWidth = (double)this.Width / rect.Width;
 					fractionalHeight = (double)this.Height / rect.Height;
 
-					lenseWidth = (int)((double)this.Width / (double)fractionalWidth);
-					lenseHeight = (int)((double)this.Height / (double)fractionalHeight);
+					lenseWidth = (int)(this.Width / fractionalWidth);
+					lenseHeight = (int)(this.Height / fractionalHeight);
 
 					//whole screen
 					realX = rect.X;
@@ -812,8 +807,8 @@ namespace ComicReader
 					// Without text, the source area is the lens size in original pixels at twice
 					// the displayed magnification. The w and h values set just above are replaced
 					// here.
-					w = lenseWidth / ((double)tmp1 * 2.0);
-					h = lenseHeight / ((double)tmp1 * 2.0);
+					w = lenseWidth / (scale * 2.0);
+					h = lenseHeight / (scale * 2.0);
 				}
 
 				if (Settings.LenseUsesOriginalSize)
@@ -824,8 +819,8 @@ namespace ComicReader
 
 				if (!isTextSelected)
 				{
-                    realX -= (double)w / 2.0;
-                    realY -= (double)h / 2.0;
+                    realX -= w / 2.0;
+                    realY -= h / 2.0;
 
 					realX -= Settings.ClickOffsetX;
 					realY -= Settings.ClickOffsetY;
@@ -845,8 +840,8 @@ namespace ComicReader
 					mouseY -= lenseHeight / 2;
 				}
 
-				offsetY = -(int)((double)lenseHeight/2.0);
-				offsetX = -(int)((double)lenseWidth/2.0);
+				offsetY = -(int)(lenseHeight/2.0);
+				offsetX = -(int)(lenseWidth/2.0);
 
 				// OffsetLense raises the lens above the finger by half its height plus 10% of the
 				// screen, or puts it below when there is no room above.
@@ -878,10 +873,10 @@ namespace ComicReader
 
 				// The lens itself is clamped to stay fully on screen.
 				mouseX = Math.Max(mouseX, 0);
-				mouseX = (int)Math.Min(this.Width - lenseWidth, mouseX);
+				mouseX = Math.Min(this.Width - lenseWidth, mouseX);
 
-				mouseY = (int)Math.Max(mouseY, 0);
-				mouseY = (int)Math.Min(this.Height - lenseHeight, mouseY);
+				mouseY = Math.Max(mouseY, 0);
+				mouseY = Math.Min(this.Height - lenseHeight, mouseY);
 
 				//Bounds of the original image, on display
 				Rectangle sourceRect = new Rectangle((int)realX, (int)realY, (int)w, (int)h);
@@ -894,8 +889,8 @@ namespace ComicReader
 				lenseCenter.Y = sourceRect.Y + sourceRect.Height/2;
 
 				//center to zoom
-				lenseCenter.X = (int)Math.Ceiling(lenseCenter.X * tmp1) + location.X;
-				lenseCenter.Y = (int)Math.Ceiling(lenseCenter.Y * tmp1) + location.Y;
+				lenseCenter.X = (int)Math.Ceiling(lenseCenter.X * scale) + location.X;
+				lenseCenter.Y = (int)Math.Ceiling(lenseCenter.Y * scale) + location.Y;
 
 				//draw the lense
 				graphics.DrawRectangle(outlinePen, lenseArea);
@@ -908,7 +903,7 @@ namespace ComicReader
 					// For high quality, the source area is copied out and resized through the
 					// imaging API, since DrawImage only scales with a basic filter.
 					IBitmapImage imageLow = null;
-					InterpolationHint hint = (InterpolationHint)InterpolationHint.InterpolationHintBilinear;
+					InterpolationHint hint = InterpolationHint.InterpolationHintBilinear;
 
 					//Occupy the image
 					Bitmap tmpImage = new Bitmap(sourceRect.Width, sourceRect.Height, displayFormat);
@@ -920,7 +915,7 @@ namespace ComicReader
 
                     ((IBasicBitmapOps)sourceTmpImage).Resize((uint)lenseWidth, (uint)lenseHeight, displayFormatId, hint, out imageLow);
 				
-					Bitmap lcd = IBitmapImageToBitmap(imageLow);
+					Bitmap lenseImage = IBitmapImageToBitmap(imageLow);
 					ImagingFactory.Release(imageLow);
 
                     tmpImage.Dispose();
@@ -929,10 +924,10 @@ namespace ComicReader
 					imageLow = null;
 					ImagingFactory.Release(sourceTmpImage);
 
-					graphics.DrawImage(lcd, mouseX, mouseY);
+					graphics.DrawImage(lenseImage, mouseX, mouseY);
 			
-					lcd.Dispose();
-					lcd = null;
+					lenseImage.Dispose();
+					lenseImage = null;
 				}
                 Console.WriteLine(Environment.TickCount-tmpTime);
 			}
