@@ -30,53 +30,51 @@ namespace ComicReader {
 			if (q == null) {
 				return 0;
 			}
-			int s = 0, ss = 0; // size of strings
+			int pLength = p.Length, qLength = q.Length;
 			int i = 0, j = 0;
-			s = p.Length;
-			ss = q.Length;
 			int compare = 0;
-			while (i < s && j < ss) {
+			while (i < pLength && j < qLength) {
 				char a, b;
-				char[] AA = new char[s];
-				int z = 0;
-				char[] BB = new char[ss];
-				int zz = 0;
+				char[] pRun = new char[pLength];
+				int pRunLength = 0;
+				char[] qRun = new char[qLength];
+				int qRunLength = 0;
 				a = p[i];
 				b = q[j];
 				
 				do {
-					AA[z++] = a;
-					i++; if (i >= s) {
+					pRun[pRunLength++] = a;
+					i++; if (i >= pLength) {
 						break;
 					}
 					a = p[i];
-				} while (Char.IsDigit(a) == Char.IsDigit(AA[0]));
+				} while (Char.IsDigit(a) == Char.IsDigit(pRun[0]));
 				
 				do {
-					BB[zz++] = b;
-					j++; if (j >= ss) {
+					qRun[qRunLength++] = b;
+					j++; if (j >= qLength) {
 						break;
 					}
 					b = q[j];
-				} while (Char.IsDigit(b) == Char.IsDigit(BB[0]));
+				} while (Char.IsDigit(b) == Char.IsDigit(qRun[0]));
 				
-				string aa = new string(AA);
-				string bb = new string(BB);
-				if (Char.IsDigit(AA[0]) && Char.IsDigit(BB[0])) {
+				string pRunText = new string(pRun);
+				string qRunText = new string(qRun);
+				if (Char.IsDigit(pRun[0]) && Char.IsDigit(qRun[0])) {
 					// By value, however long the run: without leading zeros, the longer run is the
 					// larger, and runs of one length compare digit by digit.
-					aa = aa.TrimEnd('\0').TrimStart('0');
-					bb = bb.TrimEnd('\0').TrimStart('0');
-					compare = aa.Length != bb.Length ? aa.Length.CompareTo(bb.Length) : String.CompareOrdinal(aa, bb);
+					pRunText = pRunText.TrimEnd('\0').TrimStart('0');
+					qRunText = qRunText.TrimEnd('\0').TrimStart('0');
+					compare = pRunText.Length != qRunText.Length ? pRunText.Length.CompareTo(qRunText.Length) : String.CompareOrdinal(pRunText, qRunText);
 				} else {
-					compare = aa.CompareTo(bb);
+					compare = pRunText.CompareTo(qRunText);
 				}
 				if (compare != 0) {
 					return compare;
 				}
 			}
 			// When every run matched, the shorter name sorts first.
-			return s-ss; // Longer files later
+			return pLength-qLength; // Longer files later
 		}
 
 		public ComicImage CurrentImage { get; set; }
@@ -122,7 +120,7 @@ namespace ComicReader {
 		public void PreloadNextPage() {
 			System.Threading.ThreadPool.QueueUserWorkItem(preloadNextPage);
 		}
-		private void preloadNextPage(Object NULL) {
+		private void preloadNextPage(Object state) {
 			lock(mutex) {
 				try {
 					// PageNumber is 1-based, so PageNumber % PageCount is the zero-based index of
@@ -219,9 +217,7 @@ namespace ComicReader {
 				ImagingFactory.Release(b);
 			}
 
-			i = null;
-
-			image.IImage = i;
+			image.IImage = null;
 
 			Console.WriteLine("Read image in {0}ms", Environment.TickCount - time);
 			return image;
