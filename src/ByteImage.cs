@@ -1,5 +1,3 @@
-using ICSharpCode.SharpZipLib.Zip;
-
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
@@ -78,13 +76,13 @@ namespace ComicReader
             int startByte = _stride * y + x*4;
 
             // Blue, green and red come first in the buffer; each keeps its top 5 bits.
-            int pix1 = _pixels[startByte+2] >> 3;
-            int pix2 = _pixels[startByte+1] >> 3;
-            int pix3 = _pixels[startByte] >> 3;
+            int red = _pixels[startByte+2] >> 3;
+            int green = _pixels[startByte+1] >> 3;
+            int blue = _pixels[startByte] >> 3;
 
             // All three channels are now 0..31, so the result is 0..31, not 0..255. White gives
             // 31.
-            return (byte)((pix1 + pix2 + pix3) / 3);
+            return (byte)((red + green + blue) / 3);
             
         }
     }

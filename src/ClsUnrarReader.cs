@@ -52,8 +52,7 @@ namespace ComicReader
                 using (ClsUnrar reader = new ClsUnrar()) 
                 {
                     reader.Open(rarPath, ClsUnrar.OpenMode.List);
-                    string[] files = reader.ListFiles();
-                    return files;
+                    return reader.ListFiles();
                 }
             }
         }

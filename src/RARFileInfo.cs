@@ -2,8 +2,6 @@ using System;
 
 namespace ComicReader
 {
-	using System;
-
 	/// <summary>
 	/// Class encapsulating RAR file information from native 
 	/// RAR DLL structure
@@ -28,7 +26,7 @@ namespace ComicReader
 				// An empty or unknown size reports 0 instead of dividing by zero.
 				if (this.UnpackedSize != 0) {
 					// Example: 512 of 2048 bytes gives 25. Nothing caps the result at 100.
-					return ((double)this.BytesExtracted / (double)this.UnpackedSize) * 100;
+					return ((double)this.BytesExtracted / this.UnpackedSize) * 100;
 				} else {
 					return 0;
 				}

@@ -29,9 +29,8 @@ namespace ComicReader {
 				ZipEntry file;
 				while ((file = zipIS.GetNextEntry()) != null) {
 					if (file.IsFile && Comic.isImageFile(file.Name)) {
-						string newName = file.Name;
-						Pages.Add(newName);
-						files[newName] = file;
+						Pages.Add(file.Name);
+						files[file.Name] = file;
 					}
 				}
 			}
@@ -39,22 +38,22 @@ namespace ComicReader {
 			Console.WriteLine("Zip File searched in {0}ms", Environment.TickCount - timer);
 		}
 		protected override string loadPage(int page) {
-			int temp = Environment.TickCount;
+			int time = Environment.TickCount;
 			// Reopens the archive for every page. The output always goes to the same temp file, so
 			// each load overwrites the previous page.
 			using (ZipFile zip = new ZipFile(zipfile)) {
 				ZipEntry file = files[Pages[page]];
 
-				temp = Environment.TickCount;
+				time = Environment.TickCount;
 				string tempFile = Path.Combine(Settings.TempDirectory, "tempzip.bmp");
 				using (Stream source = zip.GetInputStream(file))
 				using (Stream dest = File.Open(tempFile, FileMode.Create)) {
 
-					Console.WriteLine("Obtained Stream in {0}ms", Environment.TickCount - temp);
+					Console.WriteLine("Obtained Stream in {0}ms", Environment.TickCount - time);
 					
 					// Copies in 16 KB chunks until Read returns 0 at the end of the entry.
-					int bytesRead = 16384;
-					byte[] buffer = new byte[bytesRead];
+					byte[] buffer = new byte[16384];
+					int bytesRead;
 					while (true) {
 						bytesRead = source.Read(buffer, 0, buffer.Length);
 						if (bytesRead <= 0) {
@@ -64,7 +63,7 @@ namespace ComicReader {
 					}
 					dest.Close();
 				}
-				Console.WriteLine("Decompressed in {0}ms", Environment.TickCount - temp);
+				Console.WriteLine("Decompressed in {0}ms", Environment.TickCount - time);
 				return tempFile;
 			}
 		}
